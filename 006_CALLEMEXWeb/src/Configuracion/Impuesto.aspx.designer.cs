@@ -1,0 +1,9 @@
+namespace CALLEMEX.Web.Configuracion
+{
+    public partial class Impuesto
+    {
+        protected global::System.Web.UI.WebControls.LinkButton lkNuevo;
+        protected global::System.Web.UI.WebControls.Panel PnlNoData;
+        protected global::System.Web.UI.WebControls.GridView gvImpuesto;
+    }
+}
