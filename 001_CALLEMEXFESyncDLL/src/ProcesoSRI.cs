@@ -1,4 +1,3 @@
-using CALLEMEX.DocPlus.Com;
 using CALLEMEX.DocPlus.Firma;
 using CALLEMEX.DLL;
 using System;
@@ -19,6 +18,12 @@ namespace CALLEMEX.FESyncDLL
 {
     public class ProcesoSRI
     {
+        /// <summary>
+        /// Voucher states as tblEstadoComprobante numbers them; spComprobantes_Actualizar sets
+        /// Recibida for Opcion 2 and Autorizado for Opcion 3.
+        /// </summary>
+        public enum Estados { Pendiente = 1, Recibida = 2, Autorizado = 3, Devuelta = 4, NoAutorizado = 6 }
+
         /// <summary>
         /// MultipleActiveResultSets=true lets a second command run on the same connection while a
         /// reader from the first is still open. RecepcionComprobantes keeps dataReader open on

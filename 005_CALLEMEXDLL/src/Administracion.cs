@@ -518,6 +518,14 @@ namespace CALLEMEX.DLL
         }
         #endregion
 
+        /// <summary>
+        /// The clients of the company, for the dashboard's count.
+        /// </summary>
+        public List<spCliente_Consultar_Result> getCliente(int IdCompania, int IdEmpresa)
+        {
+            return Cliente_Consultar(0, IdCompania);
+        }
+
         #region CLIENTE
 
         public List<spCliente_Consultar_Result> Cliente_Consultar(int IdCliente, int IdCompania)

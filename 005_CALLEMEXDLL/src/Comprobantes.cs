@@ -111,6 +111,18 @@ namespace CALLEMEX.DLL
 
 
         /// <summary>
+        /// One issued document by its id, checked against its token, for the mail batch.
+        /// </summary>
+        public List<spComprobantes_Consultar_Result> GetComprobante(int IdComprobante, string TokenComprobante)
+        {
+            using (drabevo_FEEntities db = new drabevo_FEEntities())
+            {
+                return db.spComprobantes_Consultar("", IdComprobante, DateTime.MinValue, DateTime.MaxValue, 0, "", 0, "", 0, 1)
+                    .Where(c => c.TokenComprobante == TokenComprobante).ToList();
+            }
+        }
+
+        /// <summary>
         /// Paged document search for one user. Offset and Fetch are passed straight to the
         /// procedure, which decides which page of rows comes back; the same filters sent to
         /// Comprobantes_Consultar_Contar give the total for those pages.

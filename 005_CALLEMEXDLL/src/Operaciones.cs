@@ -1,4 +1,3 @@
-using CALLEMEX.DLL.Metadata;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.Entity.Core.Metadata.Edm;

@@ -32,7 +32,7 @@ namespace CALLEMEX.Web
             CargaGridEstadoComprobantes();
 
             LoggedUser u = (LoggedUser)Session["LoggedUser"];
-            Administracion admin = new Administracion();
+            CALLEMEX.DLL.Administracion admin = new CALLEMEX.DLL.Administracion();
             spDashboardTotal_Consultar_Result dashboard = new spDashboardTotal_Consultar_Result();
             try
             {
@@ -149,7 +149,7 @@ namespace CALLEMEX.Web
             LoggedUser u = (LoggedUser)HttpContext.Current.Session["LoggedUser"];
             try
             {
-                Administracion admin = new Administracion();
+                CALLEMEX.DLL.Administracion admin = new CALLEMEX.DLL.Administracion();
                 List<spDashboard_Comprobantes_Result> comprobantesDashboard;
                 if (u.IdPerfil == 2)
                 {
@@ -201,7 +201,7 @@ namespace CALLEMEX.Web
         private void CargaGridEstadoComprobantes()
         {
             LoggedUser u = (LoggedUser)Session["LoggedUser"];
-            Administracion admin = new Administracion();
+            CALLEMEX.DLL.Administracion admin = new CALLEMEX.DLL.Administracion();
             List<spDashboard_EstadoComprobantes_Result> estadoComprobantesDashboard;
             if (u.IdPerfil == 2)
             {

@@ -170,7 +170,7 @@ namespace CALLEMEX.Web.Administracion
         {
             //Obtengo el objeto que almacena los datos del usuario logueado
             LoggedUser ObjetoUsuario = (LoggedUser)Session["LoggedUser"];
-            Configuracion config = new Configuracion();
+            CALLEMEX.DLL.Configuracion config = new CALLEMEX.DLL.Configuracion();
             List<DLL.spTipoDocumentoConsultar_Result> Lst_tipodoc = new List<DLL.spTipoDocumentoConsultar_Result>();
 
             Lst_tipodoc = config.TipoDocumento_Consultar(0);

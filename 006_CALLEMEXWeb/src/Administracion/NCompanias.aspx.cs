@@ -91,7 +91,7 @@ namespace CALLEMEX.Web.Administracion
                     if ((int)ViewState["NCompania_id"] > 0)
                     {
                         //Selecciona los datos a modificar
-                        Configuracion admin = new Configuracion();
+                        CALLEMEX.DLL.Configuracion admin = new CALLEMEX.DLL.Configuracion();
                         spCompanias_Consultar_Result item = new spCompanias_Consultar_Result();
                         // FirstOrDefault gives null when no company matches, and item is then used
                         // without a check.
@@ -181,7 +181,7 @@ namespace CALLEMEX.Web.Administracion
             item.EnviaCorreo = Convert.ToInt16(chkEnviaCorreo.Checked);
             item.Activo = true;
 
-            Configuracion config = new Configuracion();
+            CALLEMEX.DLL.Configuracion config = new CALLEMEX.DLL.Configuracion();
 
             if(config.Companias_Registrar(item))
             { 
@@ -213,7 +213,7 @@ namespace CALLEMEX.Web.Administracion
         {
             //Obtengo el objeto que almacena los datos del usuario logueado
             LoggedUser ObjetoUsuario = (LoggedUser)Session["LoggedUser"];
-            Configuracion config = new Configuracion();
+            CALLEMEX.DLL.Configuracion config = new CALLEMEX.DLL.Configuracion();
             List<DLL.spProvincias_Consultar_Result> Lst_Provincias = new List<DLL.spProvincias_Consultar_Result>();
 
             //El IdProvincia es opcional, el método Linq que lo consulta, el parámetro al momento de la llamada no debe enviarse.
@@ -273,7 +273,7 @@ namespace CALLEMEX.Web.Administracion
             cboCanton.Items.Clear();
             //Obtengo el objeto que almacena los datos del usuario logueado
             LoggedUser ObjetoUsuario = (LoggedUser)Session["LoggedUser"];
-            Configuracion config = new Configuracion();
+            CALLEMEX.DLL.Configuracion config = new CALLEMEX.DLL.Configuracion();
             List<DLL.spCantones_Consultar_Result> Lst_Cantones = new List<DLL.spCantones_Consultar_Result>();
 
             Lst_Cantones = config.Cantones_Consultar(IdCanton, IdProvincia);

@@ -241,7 +241,7 @@ namespace CALLEMEX.Web.Administracion
         private bool CargarComboPerfiles()
         {
             LoggedUser SesionApp = (LoggedUser)Session["LoggedUser"];
-            Configuracion config = new Configuracion();
+            CALLEMEX.DLL.Configuracion config = new CALLEMEX.DLL.Configuracion();
             List<spPerfiles_Consultar_Result> Lst = new List<spPerfiles_Consultar_Result>();
             Lst = config.Perfiles_Consultar(0, true);
             if (Lst.Count == 0 || Lst.Count > 1)
@@ -272,7 +272,7 @@ namespace CALLEMEX.Web.Administracion
         private bool CargarComboCompanias()
         {
             LoggedUser SesionApp = (LoggedUser)Session["LoggedUser"];
-            Configuracion config = new Configuracion();
+            CALLEMEX.DLL.Configuracion config = new CALLEMEX.DLL.Configuracion();
             List<spCompanias_Consultar_Result> Lst = new List<spCompanias_Consultar_Result>();
             Lst = config.Companias_Consultar(SesionApp.IdCompania, true);
             if (Lst.Count == 0 || Lst.Count > 1)

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using CALLEMEX.DLL;
 using CALLEMEX.Web.Funciones;
-using CALLEMEX.DLL.Public;
 using ClosedXML.Excel;
 
 

@@ -12,7 +12,6 @@ using CALLEMEX.DLL;
 using System.Globalization;
 using System.Data.Entity.Core.Objects;
 using System.Data.Entity;
-using CALLEMEX.DLL.Catalogos.Basico;
 using System.Dynamic;
 using System.Data.SqlClient;
 using System.Data;

@@ -183,7 +183,7 @@ namespace CALLEMEX.Web.Funciones
                             ReportDataSource DsFacturasDetalleImpuesto = new ReportDataSource("DsFacturasDetalleImpuesto",lstInformacionDetalleImpuesto);
                             ReportDataSource DsFacturasDetalleAdicional = new ReportDataSource("DsFacturasDetalleAdicional",lstInformacionDetalleAdicional);
 
-                            Configuracion rblConfiguracion = new Configuracion();
+                            CALLEMEX.DLL.Configuracion rblConfiguracion = new CALLEMEX.DLL.Configuracion();
                             spCompaniasTipoComprobante_Consultar_Result rbCompaniaTipoComprobante = new spCompaniasTipoComprobante_Consultar_Result();
                             // FirstOrDefault yields null when this company has no configuration
                             // row for the document type, and the next line then throws
@@ -263,7 +263,7 @@ namespace CALLEMEX.Web.Funciones
                             ReportDataSource DsNotaCreditoDetalle = new ReportDataSource("DsNotaCreditoDetalle", lstInformacionDetalle);
                             ReportDataSource DsNotaCreditoDetalleImpuesto = new ReportDataSource("DsNotaCreditoDetalleImpuesto", lstInformacionDetalleImpuesto);
 
-                            Configuracion rblConfiguracion = new Configuracion();
+                            CALLEMEX.DLL.Configuracion rblConfiguracion = new CALLEMEX.DLL.Configuracion();
                             spCompaniasTipoComprobante_Consultar_Result rbCompaniaTipoComprobante = new spCompaniasTipoComprobante_Consultar_Result();
                             // The template lookup uses document type 2, so each company can have
                             // its own credit-note template.
@@ -326,7 +326,7 @@ namespace CALLEMEX.Web.Funciones
                             ReportDataSource DsNotaDebitoMotivo = new ReportDataSource("DsNotaDebitoMotivo", lstInformacionMotivo);
                             ReportDataSource DsNotaDebitoPago = new ReportDataSource("DsNotaDebitoPago", lstInformacionPago);
 
-                            Configuracion rblConfiguracion = new Configuracion();
+                            CALLEMEX.DLL.Configuracion rblConfiguracion = new CALLEMEX.DLL.Configuracion();
                             spCompaniasTipoComprobante_Consultar_Result rbCompaniaTipoComprobante = new spCompaniasTipoComprobante_Consultar_Result();
                             rbCompaniaTipoComprobante = rblConfiguracion.CompaniaTipoComprobante_Consultar(intIdTipoComprobante, intIdCompania).FirstOrDefault();
 
@@ -386,7 +386,7 @@ namespace CALLEMEX.Web.Funciones
                             ReportDataSource DsGuiaRemisionAdicional = new ReportDataSource("DsGuiaRemisionAdicional", lstInformacionAdicional);
                             ReportDataSource DsGuiaRemisionDetalleAdicional = new ReportDataSource("DsGuiaRemisionDetalleAdicional", lstInformacionDetalleAdicional);
 
-                            Configuracion rblConfiguracion = new Configuracion();
+                            CALLEMEX.DLL.Configuracion rblConfiguracion = new CALLEMEX.DLL.Configuracion();
                             spCompaniasTipoComprobante_Consultar_Result rbCompaniaTipoComprobante = new spCompaniasTipoComprobante_Consultar_Result();
                             rbCompaniaTipoComprobante = rblConfiguracion.CompaniaTipoComprobante_Consultar(intIdTipoComprobante, intIdCompania).FirstOrDefault();
 
@@ -438,7 +438,7 @@ namespace CALLEMEX.Web.Funciones
                             ReportDataSource DsRetencionImpuesto = new ReportDataSource("DsRetencionImpuesto", lstInformacionImpuesto);
                             ReportDataSource DsRetencionAdicional = new ReportDataSource("DsRetencionAdicional", lstInformacionAdicional);
 
-                            Configuracion rblConfiguracion = new Configuracion();
+                            CALLEMEX.DLL.Configuracion rblConfiguracion = new CALLEMEX.DLL.Configuracion();
                             spCompaniasTipoComprobante_Consultar_Result rbCompaniaTipoComprobante = new spCompaniasTipoComprobante_Consultar_Result();
                             rbCompaniaTipoComprobante = rblConfiguracion.CompaniaTipoComprobante_Consultar(intIdTipoComprobante, intIdCompania).FirstOrDefault();
 
@@ -500,7 +500,7 @@ namespace CALLEMEX.Web.Funciones
                             ReportDataSource DsLiquidacionComprasDetalle = new ReportDataSource("DsLiquidacionComprasDetalle", lstInformacionDetalle);
                             ReportDataSource DsLiquidacionComprasDetalleImpuesto = new ReportDataSource("DsLiquidacionComprasDetalleImpuesto", lstInformacionDetalleImpuesto);
 
-                            Configuracion rblConfiguracion = new Configuracion();
+                            CALLEMEX.DLL.Configuracion rblConfiguracion = new CALLEMEX.DLL.Configuracion();
                             spCompaniasTipoComprobante_Consultar_Result rbCompaniaTipoComprobante = new spCompaniasTipoComprobante_Consultar_Result();
                             rbCompaniaTipoComprobante = rblConfiguracion.CompaniaTipoComprobante_Consultar(intIdTipoComprobante, intIdCompania).FirstOrDefault();
 

@@ -52,7 +52,7 @@ namespace CALLEMEX.Web.Operacion
         private bool CargarComboTipoComprobante()
         {
             LoggedUser LoggedUser = (LoggedUser)Session["LoggedUser"];
-            Configuracion configuracion = new Configuracion();
+            CALLEMEX.DLL.Configuracion configuracion = new CALLEMEX.DLL.Configuracion();
             List<spTipoComprobante_Consultar_Result> ListComprobantes = new List<spTipoComprobante_Consultar_Result>();
 
             ListComprobantes = configuracion.TipoComprobante_Consultar(0);

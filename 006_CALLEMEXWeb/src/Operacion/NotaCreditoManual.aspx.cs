@@ -89,7 +89,7 @@ namespace CALLEMEX.Web.Operacion
         private bool CargarComboTipoComprobante()
         {
             LoggedUser oUsuario = (LoggedUser)Session["LoggedUser"];
-            Configuracion MD = new Configuracion();
+            CALLEMEX.DLL.Configuracion MD = new CALLEMEX.DLL.Configuracion();
 
             List<spTipoComprobante_Consultar_Result> Combo = new List<spTipoComprobante_Consultar_Result>();
             Combo = MD.TipoComprobante_Consultar(0);

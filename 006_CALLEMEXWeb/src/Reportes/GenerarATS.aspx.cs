@@ -61,7 +61,7 @@ namespace CALLEMEX.Web.Reportes
         private void CargaComboCompanias()
         {
             LoggedUser Usuario = (LoggedUser)Session["LoggedUser"];
-            Configuracion cn = new Configuracion();
+            CALLEMEX.DLL.Configuracion cn = new CALLEMEX.DLL.Configuracion();
             List<spCompanias_Consultar_Result> Companias = new List<spCompanias_Consultar_Result>();
             //Verificamos si la compañía es la principal
             if (Usuario.IdCompania == 0)
