@@ -1,6 +1,7 @@
 namespace CALLEMEX.Core
 {
     using System;
+    using System.Linq;
 
     public class ClsRecepcion
     {
@@ -21,10 +22,21 @@ namespace CALLEMEX.Core
             string XmlDetalleAdicionales,
             string XmlPagos)
         {
-            // Every call returns a fresh object with all string properties null and both int
-            // properties zero. None of the arguments are read, so callers should not expect any of
-            // them echoed back.
-            return new ClsObjetoRecepcion();
+            // Registers the voucher through the data layer. The values this method does not take
+            // (establishment, emission point, sequential, buyer and total) go empty, and
+            // spComprobantes_Registrar reads them from the XML it is given.
+            var respuesta = new CALLEMEX.DLL.Comprobantes().Comprobante_Registrar(Token, Fecha, RucCompania, Formato, Version,
+                IdTipoComprobante, "", "", "", "", "", CorreoComprador, 0, XmlDatosGenerales, XmlCabecera, XmlCabeceraImpuestos,
+                XmlCabeceraAdicionales, XmlDetalle, XmlDetalleImpuestos, XmlDetalleAdicionales, XmlPagos).FirstOrDefault();
+            var objeto = new ClsObjetoRecepcion();
+            if (respuesta != null)
+            {
+                objeto.CodigoRespuesta = respuesta.Codigo;
+                objeto.Mensaje = respuesta.Mensaje;
+                objeto.Identificador = respuesta.IdComprobante?.ToString();
+                objeto.CorreoCliente = CorreoComprador;
+            }
+            return objeto;
         }
     }
 

@@ -1,0 +1,84 @@
+-- Catalogue rows the code relies on, and one administrator (usuario admin, clave admin) whose
+-- profile holds every role. Re-runnable.
+INSERT IGNORE INTO tblEstado (IdEstado, Nombre) VALUES (1, 'Activo'), (2, 'Inactivo');
+INSERT IGNORE INTO tblEmpresa (IdEmpresa, Nombre) VALUES (1, 'CALLEMEX');
+INSERT IGNORE INTO tblCompania (IdCompania, IdEmpresa, Nombre, RazonSocial, Descripcion, Direccion, Responsable, Ruc, Telefono1, Correo, Token, IdProvincia, IdCanton, EsContribuyente, EnviaCorreo)
+VALUES (1, 1, 'CALLEMEX', 'CALLEMEX S.A.', 'Compañía emisora', 'Av. Amazonas N24-100, Quito', 'Administrador', '1790011674001', '022000000', 'facturacion@callemex.example', 'CIA-1', 17, 1701, 0, 1);
+
+INSERT IGNORE INTO tblPerfil (IdPerfil, Nombre, Descripcion) VALUES (1, 'Administrador', 'Todos los roles');
+INSERT IGNORE INTO tblRol (Identificador, Nombre) VALUES
+  ('BAN_BLOQ', 'Activar/Inactivar Banners'),
+  ('BAN_CONS', 'Consultar Banners'),
+  ('BAN_CREA', 'Crear Banners'),
+  ('BAN_MODI', 'Modificar Banners'),
+  ('CIA_BLOQ', 'Activar/Inactivar Compañías'),
+  ('CIA_CONS', 'Consultar Compañías'),
+  ('CIA_CREA', 'Crear Compañías'),
+  ('CIA_MODI', 'Modificar Compañías'),
+  ('CLT_BLOQ', 'Activar/Inactivar Clientes'),
+  ('CLT_CONS', 'Consultar Clientes'),
+  ('CLT_CREA', 'Crear Clientes'),
+  ('CLT_MODI', 'Modificar Clientes'),
+  ('CONFC_CONS', 'Consultar Configuración de credenciales'),
+  ('CONF_CONS', 'Consultar Configuración'),
+  ('CTCM_CONS', 'Consultar Tipos de comprobante por compañía'),
+  ('CTCM_CREA', 'Crear Tipos de comprobante por compañía'),
+  ('CTCM_MODI', 'Modificar Tipos de comprobante por compañía'),
+  ('CTC_BLOQ', 'Activar/Inactivar Condiciones por tipo de comprobante'),
+  ('CTC_CONS', 'Consultar Condiciones por tipo de comprobante'),
+  ('CTC_CREA', 'Crear Condiciones por tipo de comprobante'),
+  ('CTC_MODI', 'Modificar Condiciones por tipo de comprobante'),
+  ('ESTBA_CONS', 'Consultar Establecimientos (administración)'),
+  ('ESTB_BLOQ', 'Activar/Inactivar Establecimientos'),
+  ('ESTB_CONS', 'Consultar Establecimientos'),
+  ('ESTB_CREA', 'Crear Establecimientos'),
+  ('ESTB_MODI', 'Modificar Establecimientos'),
+  ('FRMP_BLOQ', 'Activar/Inactivar Formas de pago'),
+  ('FRMP_CONS', 'Consultar Formas de pago'),
+  ('FRMP_MODI', 'Modificar Formas de pago'),
+  ('IMP_BLOQ', 'Activar/Inactivar Impuestos'),
+  ('IMP_CONS', 'Consultar Impuestos'),
+  ('IMP_CREA', 'Crear Impuestos'),
+  ('IMP_MODI', 'Modificar Impuestos'),
+  ('NOT_BLOQ', 'Activar/Inactivar Notificaciones'),
+  ('NOT_CREA', 'Crear Notificaciones'),
+  ('NOT_MODI', 'Modificar Notificaciones'),
+  ('PRF_CONS', 'Consultar Perfiles'),
+  ('PRF_CREA', 'Crear Perfiles'),
+  ('PRF_MODI', 'Modificar Perfiles'),
+  ('PRG_BLOQ', 'Activar/Inactivar Parámetros'),
+  ('PRG_CONS', 'Consultar Parámetros'),
+  ('PRG_CREA', 'Crear Parámetros'),
+  ('PRG_MODI', 'Modificar Parámetros'),
+  ('PROD_BLOQ', 'Activar/Inactivar Productos'),
+  ('PROD_CONS', 'Consultar Productos'),
+  ('PROD_CREA', 'Crear Productos'),
+  ('PROD_MODI', 'Modificar Productos'),
+  ('PTEMA_CONS', 'Consultar Puntos de emisión (administración)'),
+  ('PTEM_BLOQ', 'Activar/Inactivar Puntos de emisión'),
+  ('PTEM_CONS', 'Consultar Puntos de emisión'),
+  ('PTEM_CREA', 'Crear Puntos de emisión'),
+  ('PTEM_MODI', 'Modificar Puntos de emisión'),
+  ('PWD_MODI', 'Modificar Contraseña'),
+  ('USU_CONS', 'Consultar Usuarios'),
+  ('USU_CREA', 'Crear Usuarios'),
+  ('USU_MODI', 'Modificar Usuarios');
+INSERT IGNORE INTO tblPerfilRol (IdPerfil, IdRol, UsuarioCreacion) SELECT 1, r.IdRol, 'admin' FROM tblRol r;
+INSERT IGNORE INTO tblUsuario (IdUsuario, Cedula, Nombres, Apellidos, Email, Celular, Usuario, Clave, IdPerfil, IdCompania, UsuarioCreacion)
+VALUES (1, '1710034065', 'Administrador', 'CALLEMEX', 'admin@callemex.example', '0990000000', 'admin', SHA2('admin', 256), 1, 1, 'admin');
+
+INSERT IGNORE INTO tblTipoParametro (IdTipoParametro, Nombre) VALUES (1, 'General');
+-- Parameter 1: Valor1 = '1' lets every profile sign in; anything else keeps the site in maintenance.
+INSERT IGNORE INTO tblParametro (IdParametro, IdTipoParametro, Nombre, Descripcion, Valor1, Valor2)
+VALUES (1, 1, 'SistemaDisponible', 'Sistema disponible (1) o en mantenimiento (0)', '1', '');
+
+INSERT IGNORE INTO tblTipoComprobante (IdTipoComprobante, Nombre, Codigo, ProcedimientoXml) VALUES
+  (1, 'Factura', '01', 'spFacturasXML_Consultar'),
+  (2, 'Nota de Crédito', '04', 'spNotasCreditoXML_Consultar'),
+  (3, 'Nota de Débito', '05', 'spNotasDebitoXML_Consultar'),
+  (4, 'Guía de Remisión', '06', 'spGuiasRemisionXML_Consultar'),
+  (5, 'Comprobante de Retención', '07', 'spRetencionesXML_Consultar'),
+  (6, 'Liquidación de Compras', '03', 'spLiquidacionComprasXML_Consultar');
+-- The ids are those of ProcesoSRI.Estados.
+INSERT IGNORE INTO tblEstadoComprobante (IdEstadoComprobante, Descripcion) VALUES
+  (1, 'Pendiente'), (2, 'Recibida'), (3, 'Autorizado'), (4, 'Devuelta'), (5, 'En procesamiento'), (6, 'No autorizado');
