@@ -218,6 +218,9 @@ CREATE TABLE IF NOT EXISTS tblRecepcionComprobante (
   FechaAutorizacion DATETIME,
   NumeroAutorizacion VARCHAR(49),
   Observacion LONGTEXT,
+  TokenComprobante VARCHAR(100),
+  ClaveAcceso VARCHAR(49),
+  IdAprobacion INT,
   KEY (IdCompania, Fecha)
 );
 
@@ -266,5 +269,13 @@ CREATE TABLE IF NOT EXISTS tblTransporte (
   IdTransporte INT AUTO_INCREMENT PRIMARY KEY,
   RazonSocialTrans VARCHAR(300),
   IdentificacionTrans VARCHAR(20),
+  Activo TINYINT(1) NOT NULL DEFAULT 1
+);
+
+-- Identification types of a client (SRI codes); spCliente_Consultar gives their name as TipoDocumento.
+CREATE TABLE IF NOT EXISTS tblTipoDocumento (
+  IdTipoDocumento INT PRIMARY KEY,
+  Codigo VARCHAR(2) NOT NULL,
+  Nombre VARCHAR(100) NOT NULL,
   Activo TINYINT(1) NOT NULL DEFAULT 1
 );

@@ -82,3 +82,5 @@ INSERT IGNORE INTO tblTipoComprobante (IdTipoComprobante, Nombre, Codigo, Proced
 -- The ids are those of ProcesoSRI.Estados.
 INSERT IGNORE INTO tblEstadoComprobante (IdEstadoComprobante, Descripcion) VALUES
   (1, 'Pendiente'), (2, 'Recibida'), (3, 'Autorizado'), (4, 'Devuelta'), (5, 'En procesamiento'), (6, 'No autorizado');
+INSERT IGNORE INTO tblTipoDocumento (IdTipoDocumento, Codigo, Nombre) VALUES
+  (1, '04', 'RUC'), (2, '05', 'Cédula'), (3, '06', 'Pasaporte'), (4, '07', 'Consumidor final'), (5, '08', 'Identificación del exterior');

@@ -1,5 +1,3 @@
-using System.Configuration;
-using System.Data.Entity.Core.EntityClient;
 using MySqlConnector;
 
 namespace CALLEMEX.Tests
@@ -9,8 +7,10 @@ namespace CALLEMEX.Tests
     /// </summary>
     public static class BaseDatos
     {
-        public static string Cadena => new EntityConnectionStringBuilder(
-            ConfigurationManager.ConnectionStrings["drabevo_FEEntities"].ConnectionString).ProviderConnectionString;
+        public static string Cadena
+        {
+            get { using (var db = new CALLEMEX.DLL.drabevo_FEEntities()) return db.Database.Connection.ConnectionString; }
+        }
 
         public static object Ejecutar(string sql, params (string, object)[] parametros)
         {
