@@ -1,6 +1,57 @@
 -- Catalogue rows the code relies on, and one administrator (usuario admin, clave admin) whose
 -- profile holds every role. Re-runnable.
 INSERT IGNORE INTO tblEstado (IdEstado, Nombre) VALUES (1, 'Activo'), (2, 'Inactivo');
+-- Provinces with their INEC codes, and the capital canton of each (code: province * 100 + 1).
+INSERT IGNORE INTO tblProvincia (IdProvincia, Nombre) VALUES
+  (1, 'Azuay'),
+  (2, 'Bolívar'),
+  (3, 'Cañar'),
+  (4, 'Carchi'),
+  (5, 'Cotopaxi'),
+  (6, 'Chimborazo'),
+  (7, 'El Oro'),
+  (8, 'Esmeraldas'),
+  (9, 'Guayas'),
+  (10, 'Imbabura'),
+  (11, 'Loja'),
+  (12, 'Los Ríos'),
+  (13, 'Manabí'),
+  (14, 'Morona Santiago'),
+  (15, 'Napo'),
+  (16, 'Pastaza'),
+  (17, 'Pichincha'),
+  (18, 'Tungurahua'),
+  (19, 'Zamora Chinchipe'),
+  (20, 'Galápagos'),
+  (21, 'Sucumbíos'),
+  (22, 'Orellana'),
+  (23, 'Santo Domingo de los Tsáchilas'),
+  (24, 'Santa Elena');
+INSERT IGNORE INTO tblCanton (IdCanton, IdProvincia, Nombre) VALUES
+  (101, 1, 'Cuenca'),
+  (201, 2, 'Guaranda'),
+  (301, 3, 'Azogues'),
+  (401, 4, 'Tulcán'),
+  (501, 5, 'Latacunga'),
+  (601, 6, 'Riobamba'),
+  (701, 7, 'Machala'),
+  (801, 8, 'Esmeraldas'),
+  (901, 9, 'Guayaquil'),
+  (1001, 10, 'Ibarra'),
+  (1101, 11, 'Loja'),
+  (1201, 12, 'Babahoyo'),
+  (1301, 13, 'Portoviejo'),
+  (1401, 14, 'Morona'),
+  (1501, 15, 'Tena'),
+  (1601, 16, 'Pastaza'),
+  (1701, 17, 'Quito'),
+  (1801, 18, 'Ambato'),
+  (1901, 19, 'Zamora'),
+  (2001, 20, 'San Cristóbal'),
+  (2101, 21, 'Lago Agrio'),
+  (2201, 22, 'Orellana'),
+  (2301, 23, 'Santo Domingo'),
+  (2401, 24, 'Santa Elena');
 INSERT IGNORE INTO tblEmpresa (IdEmpresa, Nombre) VALUES (1, 'CALLEMEX');
 INSERT IGNORE INTO tblCompania (IdCompania, IdEmpresa, Nombre, RazonSocial, Descripcion, Direccion, Responsable, Ruc, Telefono1, Correo, Token, IdProvincia, IdCanton, EsContribuyente, EnviaCorreo)
 VALUES (1, 1, 'CALLEMEX', 'CALLEMEX S.A.', 'Compañía emisora', 'Av. Amazonas N24-100, Quito', 'Administrador', '1790011674001', '022000000', 'facturacion@callemex.example', 'CIA-1', 17, 1701, 0, 1);
