@@ -3,7 +3,7 @@ using CALLEMEX.DLL;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -25,14 +25,13 @@ namespace CALLEMEX.FESyncDLL
         public enum Estados { Pendiente = 1, Recibida = 2, Autorizado = 3, Devuelta = 4, NoAutorizado = 6 }
 
         /// <summary>
-        /// MultipleActiveResultSets=true lets a second command run on the same connection while a
-        /// reader from the first is still open. RecepcionComprobantes keeps dataReader open on
-        /// conexion while it runs commandFirma on that same connection.
+        /// MySqlConnector has no MultipleActiveResultSets: a connection runs one command at a time
+        /// while a reader is open, so RecepcionComprobantes lists vouchers on conexionFirma.
         /// </summary>
-        public string connectionString = "Server=sqlserver.example,1433;Database=FacturacionElectronica;User Id=<DB_USER>;Password=<DB_PASSWORD>;MultipleActiveResultSets=true";
+        public string connectionString = System.Configuration.ConfigurationManager.AppSettings["CadenaConexion"];
 
-        public string urlRecepcion = "https://cel.sri.gob.ec/comprobantes-electronicos-ws/RecepcionComprobantesOffline?wsdl";
-        public string urlAutorizacion = "https://cel.sri.gob.ec/comprobantes-electronicos-ws/AutorizacionComprobantesOffline?wsdl";
+        public string urlRecepcion = System.Configuration.ConfigurationManager.AppSettings["UrlRecepcionSRI"];
+        public string urlAutorizacion = System.Configuration.ConfigurationManager.AppSettings["UrlAutorizacionSRI"];
 
         /// <summary>
         /// Runs spComprobantes_Distribuir once for all vouchers, with id and type 0, and logs each
@@ -52,14 +51,14 @@ namespace CALLEMEX.FESyncDLL
 
             try
             {
-                SqlConnection conexion = new SqlConnection(connectionString);
+                MySqlConnection conexion = new MySqlConnection(connectionString);
 
                 mensaje = mensaje + "Abre la conexion" + Environment.NewLine;
 
                 conexion.Open();
 
-                SqlCommand command = new SqlCommand();
-                SqlDataReader dataReader = null;
+                MySqlCommand command = new MySqlCommand();
+                MySqlDataReader dataReader = null;
 
                 command.CommandText = "spComprobantes_Distribuir";
                 command.CommandType = CommandType.StoredProcedure;
@@ -135,13 +134,13 @@ namespace CALLEMEX.FESyncDLL
             mensaje = mensaje + "INICIO DE PROCESO RECEPCION COMPROBANTES" + Environment.NewLine;
 
             Mail mailAux = new Mail();
-            SqlCommand command = new SqlCommand();
-            SqlCommand commandFirma = new SqlCommand();
-            SqlCommand commandUpdate = new SqlCommand();
-            SqlCommand commandCia = new SqlCommand();
-            SqlDataReader dataReader = null;
-            SqlDataReader dataReader2 = null;
-            SqlDataReader dataReaderCia = null;
+            MySqlCommand command = new MySqlCommand();
+            MySqlCommand commandFirma = new MySqlCommand();
+            MySqlCommand commandUpdate = new MySqlCommand();
+            MySqlCommand commandCia = new MySqlCommand();
+            MySqlDataReader dataReader = null;
+            MySqlDataReader dataReader2 = null;
+            MySqlDataReader dataReaderCia = null;
 
             try
             {
@@ -150,8 +149,10 @@ namespace CALLEMEX.FESyncDLL
                 string archivoP12 = "";
                 string xmlFirmado = "";
 
-                SqlConnection conexion = new SqlConnection(connectionString);
+                MySqlConnection conexion = new MySqlConnection(connectionString);
                 conexion.Open();
+                MySqlConnection conexionFirma = new MySqlConnection(connectionString);
+                conexionFirma.Open();
 
                 command.CommandText = "spTipoComprobante_Consultar";
                 command.CommandType = CommandType.StoredProcedure;
@@ -181,7 +182,7 @@ namespace CALLEMEX.FESyncDLL
                         // A CommandTimeout of 0 means the stored procedure that lists vouchers to
                         // sign may run without any time limit.
                         commandFirma.CommandTimeout = 0;
-                        commandFirma.Connection = conexion;
+                        commandFirma.Connection = conexionFirma;
 
                         dataReader2 = commandFirma.ExecuteReader();
                         // Parameters are cleared right after execution so commandFirma can be
@@ -196,7 +197,7 @@ namespace CALLEMEX.FESyncDLL
                                 // Each voucher row opens its own connection. The signature lookup
                                 // and every spComprobantes_Actualizar call for that row run on it,
                                 // separate from the connection that carries the two open readers.
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 SriFirma autorizaFirma = new SriFirma();
@@ -231,7 +232,7 @@ namespace CALLEMEX.FESyncDLL
                                         // column 3 as the identification.
                                         dataReaderCia.Close();
                                     }
-
+                                    dataReaderCia.Close();
                                 }
 
                                 // Row layout expected from the signing procedure: column 0 is the
@@ -271,12 +272,10 @@ namespace CALLEMEX.FESyncDLL
                                         commandUpdate.ExecuteNonQuery();
                                         commandUpdate.Parameters.Clear();
 
-                                        // Encoding.ASCII replaces every non-ASCII character of the
-                                        // signed XML with '?' before Base64 encoding. The bytes
-                                        // the tax service receives are therefore the ASCII
-                                        // projection of xmlFirmado. For example, "Año" is sent as
-                                        // "A?o".
-                                        string archivoBase64 = Convert.ToBase64String(Encoding.ASCII.GetBytes(xmlFirmado));
+                                        // The UTF-8 bytes of the signed XML are sent, the same
+                                        // bytes that were signed, so "Año" reaches the service
+                                        // intact and the signature still holds.
+                                        string archivoBase64 = Convert.ToBase64String(Encoding.UTF8.GetBytes(xmlFirmado));
                                         DatosRecepcion _datosRecepcion = new DatosRecepcion();
                                         // The XML is sent to the reception service as Base64
                                         // inside the SOAP body. The result carries estado and the
@@ -507,11 +506,11 @@ namespace CALLEMEX.FESyncDLL
             mensaje = mensaje + "-----------------------" + Environment.NewLine;
             mensaje = mensaje + "INICIO DE PROCESO DE ENVIO DE COMPROBANTES POR CORREO" + Environment.NewLine;
             Mail mailAux = new Mail();
-            SqlCommand command = new SqlCommand();
-            SqlCommand command2 = new SqlCommand();
-            SqlCommand command3 = new SqlCommand();
-            SqlCommand commandUpdate = new SqlCommand();
-            SqlDataReader dataReader = null;
+            MySqlCommand command = new MySqlCommand();
+            MySqlCommand command2 = new MySqlCommand();
+            MySqlCommand command3 = new MySqlCommand();
+            MySqlCommand commandUpdate = new MySqlCommand();
+            MySqlDataReader dataReader = null;
 
             try
             {
@@ -521,7 +520,7 @@ namespace CALLEMEX.FESyncDLL
 
                 mensaje = mensaje + "---CONSULTA PARA VISUALIZAR CORREOS PENDIENTES---- " + Environment.NewLine;
 
-                SqlConnection conexion = new SqlConnection(connectionString);
+                MySqlConnection conexion = new MySqlConnection(connectionString);
                 conexion.Open();
 
                 command.CommandText = "spComprobantesCorreosPendientes_Consultar";
@@ -589,7 +588,7 @@ namespace CALLEMEX.FESyncDLL
                             {
                                 mensaje = mensaje + "---PROCESO PARA ACTUALIZAR CORREO ENVIADO--- " + Environment.NewLine;
                                 //Actualizar el estado del correo pendiente cuando se envía correctamente el mensaje.
-                                SqlConnection conexion2 = new SqlConnection(connectionString);
+                                MySqlConnection conexion2 = new MySqlConnection(connectionString);
                                 conexion2.Open();
 
                                 command2.CommandText = "spComprobantesCorreosPendientes_Actualizar";
@@ -665,7 +664,7 @@ namespace CALLEMEX.FESyncDLL
         public Resultados AutorizacionComprobantesGeneral(int IdComprobante = 0, string ClaveAcceso = "")
         {
             string mensaje = "";
-            SqlCommand commandUpdate = new SqlCommand();
+            MySqlCommand commandUpdate = new MySqlCommand();
 
             System.Console.WriteLine("--- COMPROBANTE # " + IdComprobante.ToString() + "   ----");
 
@@ -694,7 +693,7 @@ namespace CALLEMEX.FESyncDLL
                         System.Console.WriteLine("--Comprobante no autorizado--");
 
 
-                        SqlConnection conexion = new SqlConnection(connectionString);
+                        MySqlConnection conexion = new MySqlConnection(connectionString);
                         conexion.Open();
 
                         commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -719,7 +718,7 @@ namespace CALLEMEX.FESyncDLL
                         
                         System.Console.WriteLine("--Comprobante no autorizado--");
 
-                        SqlConnection conexion = new SqlConnection(connectionString);
+                        MySqlConnection conexion = new MySqlConnection(connectionString);
                         conexion.Open();
 
                         commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -742,7 +741,7 @@ namespace CALLEMEX.FESyncDLL
                         string CompanyId = string.Empty;
                         string CompanyArchiveId = string.Empty;
 
-                        SqlConnection conexion = new SqlConnection(connectionString);
+                        MySqlConnection conexion = new MySqlConnection(connectionString);
                         conexion.Open();
 
                         System.Console.WriteLine("-- RESPUESTA SRI: COMPROBANTE AUTORIZADO");
@@ -803,7 +802,7 @@ namespace CALLEMEX.FESyncDLL
 
                         System.Console.WriteLine("--Comprobante no autorizado--");
 
-                        SqlConnection conexion = new SqlConnection(connectionString);
+                        MySqlConnection conexion = new MySqlConnection(connectionString);
                         conexion.Open();
 
                         commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -833,7 +832,7 @@ namespace CALLEMEX.FESyncDLL
                 // authorization for the key. It is stored with Opcion 5 and an empty @Datos.
                 if (_datosRecepcion.numeroComprobantes == "0")
                 {
-                    SqlConnection conexion = new SqlConnection(connectionString);
+                    MySqlConnection conexion = new MySqlConnection(connectionString);
                     conexion.Open();
 
                     commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -852,7 +851,7 @@ namespace CALLEMEX.FESyncDLL
                 else
                 {
                     System.Console.WriteLine("--Comprobante no autorizado--");
-                    SqlConnection conexion = new SqlConnection(connectionString);
+                    MySqlConnection conexion = new MySqlConnection(connectionString);
                     conexion.Open();
 
                     commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -940,15 +939,15 @@ namespace CALLEMEX.FESyncDLL
                 mensaje = mensaje + " *** PROCESO: AUTORIZACION DE FACTURAS ***" + Environment.NewLine;
 
                 Mail mailAux = new Mail();
-                SqlCommand command = new SqlCommand();
-                SqlCommand commandUpdate = new SqlCommand();
-                SqlDataReader dataReader = null;
+                MySqlCommand command = new MySqlCommand();
+                MySqlCommand commandUpdate = new MySqlCommand();
+                MySqlDataReader dataReader = null;
 
                 // An empty key selects batch mode. A non-empty key skips the database query
                 // entirely.
                 if (_ClaveAcceso == "")
                 {
-                    SqlConnection conexion = new SqlConnection(connectionString);
+                    MySqlConnection conexion = new MySqlConnection(connectionString);
                     conexion.Open();
 
                     command.CommandText = "spFacturasRecibidas_Consultar";
@@ -994,7 +993,7 @@ namespace CALLEMEX.FESyncDLL
                                         System.Console.WriteLine("--Comprobante no autorizado--");
 
 
-                                        SqlConnection conexionCia = new SqlConnection(connectionString);
+                                        MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                         conexionCia.Open();
 
                                         commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1014,7 +1013,7 @@ namespace CALLEMEX.FESyncDLL
                                         mensaje = mensaje + "-- -  - RESPUESTA SRI: COMPROBANTE RECHAZADO" + Environment.NewLine + "-- -  MENSAJE: " + _datosRecepcion.autorizaciones[0].mensajes?.ToString() + Environment.NewLine;
                                         System.Console.WriteLine("--Comprobante no autorizado--");
 
-                                        SqlConnection conexionCia = new SqlConnection(connectionString);
+                                        MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                         conexionCia.Open();
 
                                         commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1035,7 +1034,7 @@ namespace CALLEMEX.FESyncDLL
                                         string CompanyId = string.Empty;
                                         string CompanyArchiveId = string.Empty;
 
-                                        SqlConnection conexionCia = new SqlConnection(connectionString);
+                                        MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                         conexionCia.Open();
 
                                         System.Console.WriteLine("-- RESPUESTA SRI: COMPROBANTE AUTORIZADO");
@@ -1083,7 +1082,7 @@ namespace CALLEMEX.FESyncDLL
 
                                         System.Console.WriteLine("--Comprobante no autorizado--");
 
-                                        SqlConnection conexionCia = new SqlConnection(connectionString);
+                                        MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                         conexionCia.Open();
 
                                         commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1104,7 +1103,7 @@ namespace CALLEMEX.FESyncDLL
                             {
                                 if (_datosRecepcion.numeroComprobantes == "0")
                                 {
-                                    SqlConnection conexionCia = new SqlConnection(connectionString);
+                                    MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                     conexionCia.Open();
 
                                     commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1122,7 +1121,7 @@ namespace CALLEMEX.FESyncDLL
                                 else
                                 {
                                     System.Console.WriteLine("--Comprobante no autorizado--");
-                                    SqlConnection conexionCia = new SqlConnection(connectionString);
+                                    MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                     conexionCia.Open();
 
                                     commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1163,7 +1162,7 @@ namespace CALLEMEX.FESyncDLL
                                 System.Console.WriteLine("--Comprobante no autorizado--");
 
 
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1185,7 +1184,7 @@ namespace CALLEMEX.FESyncDLL
                                 mensaje = mensaje + "-- -  - RESPUESTA SRI: COMPROBANTE RECHAZADO" + Environment.NewLine + "-- -  MENSAJE: " + _datosRecepcion.autorizaciones[0].mensajes?.ToString() + Environment.NewLine;
                                 System.Console.WriteLine("--Comprobante no autorizado--");
 
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1206,7 +1205,7 @@ namespace CALLEMEX.FESyncDLL
                                 string CompanyId = string.Empty;
                                 string CompanyArchiveId = string.Empty;
 
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 System.Console.WriteLine("-- RESPUESTA SRI: COMPROBANTE AUTORIZADO");
@@ -1254,7 +1253,7 @@ namespace CALLEMEX.FESyncDLL
 
                                 System.Console.WriteLine("--Comprobante no autorizado--");
 
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1275,7 +1274,7 @@ namespace CALLEMEX.FESyncDLL
                     {
                         if (_datosRecepcion.numeroComprobantes == "0")
                         {
-                            SqlConnection conexionCia = new SqlConnection(connectionString);
+                            MySqlConnection conexionCia = new MySqlConnection(connectionString);
                             conexionCia.Open();
 
                             commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1293,7 +1292,7 @@ namespace CALLEMEX.FESyncDLL
                         else
                         {
                             System.Console.WriteLine("--Comprobante no autorizado--");
-                            SqlConnection conexionCia = new SqlConnection(connectionString);
+                            MySqlConnection conexionCia = new MySqlConnection(connectionString);
                             conexionCia.Open();
 
                             commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1358,11 +1357,11 @@ namespace CALLEMEX.FESyncDLL
                 mensaje = mensaje + " *** PROCESO: AUTORIZACION DE NOTAS DE CREDITO ***" + Environment.NewLine;
 
                 Mail mailAux = new Mail();
-                SqlCommand command = new SqlCommand();
-                SqlCommand commandUpdate = new SqlCommand();
-                SqlDataReader dataReader = null;
+                MySqlCommand command = new MySqlCommand();
+                MySqlCommand commandUpdate = new MySqlCommand();
+                MySqlDataReader dataReader = null;
 
-                SqlConnection conexion = new SqlConnection(connectionString);
+                MySqlConnection conexion = new MySqlConnection(connectionString);
                 conexion.Open();
 
                 command.CommandText = "spNotasCreditoRecibidas_Consultar";
@@ -1410,7 +1409,7 @@ namespace CALLEMEX.FESyncDLL
                                     string CompanyId = string.Empty;
                                     string CompanyArchiveId = string.Empty;
 
-                                    SqlConnection conexionCia = new SqlConnection(connectionString);
+                                    MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                     conexionCia.Open();
 
                                     System.Console.WriteLine("-- RESPUESTA SRI: COMPROBANTE AUTORIZADO");
@@ -1463,7 +1462,7 @@ namespace CALLEMEX.FESyncDLL
                         {
                             if (_datosRecepcion.numeroComprobantes == "0")
                             {
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1535,12 +1534,12 @@ namespace CALLEMEX.FESyncDLL
                 mensaje = mensaje + " *** PROCESO: AUTORIZACION DE NOTAS DE DEBITO ***" + Environment.NewLine;
 
                 Mail mailAux = new Mail();
-                SqlCommand command = new SqlCommand();
-                SqlCommand commandUpdate = new SqlCommand();
-                SqlDataReader dataReader = null;
+                MySqlCommand command = new MySqlCommand();
+                MySqlCommand commandUpdate = new MySqlCommand();
+                MySqlDataReader dataReader = null;
 
 
-                SqlConnection conexion = new SqlConnection(connectionString);
+                MySqlConnection conexion = new MySqlConnection(connectionString);
                 conexion.Open();
 
                 command.CommandText = "spNotasDebitoRecibidas_Consultar";
@@ -1588,7 +1587,7 @@ namespace CALLEMEX.FESyncDLL
                                     string CompanyId = string.Empty;
                                     string CompanyArchiveId = string.Empty;
 
-                                    SqlConnection conexionCia = new SqlConnection(connectionString);
+                                    MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                     conexionCia.Open();
 
                                     System.Console.WriteLine("-- RESPUESTA SRI: COMPROBANTE AUTORIZADO");
@@ -1646,7 +1645,7 @@ namespace CALLEMEX.FESyncDLL
                         {
                             if (_datosRecepcion.numeroComprobantes == "0")
                             {
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1726,13 +1725,13 @@ namespace CALLEMEX.FESyncDLL
                 mensaje = mensaje + " *** PROCESO: AUTORIZACION DE GUIAS DE REMISION ***" + Environment.NewLine;
 
                 Mail mailAux = new Mail();
-                SqlCommand command = new SqlCommand();
-                SqlCommand commandUpdate = new SqlCommand();
-                SqlDataReader dataReader = null;
+                MySqlCommand command = new MySqlCommand();
+                MySqlCommand commandUpdate = new MySqlCommand();
+                MySqlDataReader dataReader = null;
 
                 if (_ClaveAcceso == "")
                 {
-                    SqlConnection conexion = new SqlConnection(connectionString);
+                    MySqlConnection conexion = new MySqlConnection(connectionString);
                     conexion.Open();
 
                     command.CommandText = "spGuiasRemisionRecibidas_Consultar";
@@ -1778,7 +1777,7 @@ namespace CALLEMEX.FESyncDLL
                                         string CompanyId = string.Empty;
                                         string CompanyArchiveId = string.Empty;
 
-                                        SqlConnection conexionCia = new SqlConnection(connectionString);
+                                        MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                         conexionCia.Open();
 
                                         System.Console.WriteLine("-- RESPUESTA SRI: COMPROBANTE AUTORIZADO");
@@ -1846,7 +1845,7 @@ namespace CALLEMEX.FESyncDLL
                             {
                                 if (_datosRecepcion.numeroComprobantes == "0")
                                 {
-                                    SqlConnection conexionCia = new SqlConnection(connectionString);
+                                    MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                     conexionCia.Open();
 
                                     commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -1928,11 +1927,11 @@ namespace CALLEMEX.FESyncDLL
                 mensaje = mensaje + " *** PROCESO: AUTORIZACION DE RETENCIONES ***" + Environment.NewLine;
 
                 Mail mailAux = new Mail();
-                SqlCommand command = new SqlCommand();
-                SqlCommand commandUpdate = new SqlCommand();
-                SqlDataReader dataReader = null;
+                MySqlCommand command = new MySqlCommand();
+                MySqlCommand commandUpdate = new MySqlCommand();
+                MySqlDataReader dataReader = null;
 
-                SqlConnection conexion = new SqlConnection(connectionString);
+                MySqlConnection conexion = new MySqlConnection(connectionString);
                 conexion.Open();
 
                 command.CommandText = "spRetencionesRecibidas_Consultar";
@@ -1979,7 +1978,7 @@ namespace CALLEMEX.FESyncDLL
                                     string CompanyId = string.Empty;
                                     string CompanyArchiveId = string.Empty;
 
-                                    SqlConnection conexionCia = new SqlConnection(connectionString);
+                                    MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                     conexionCia.Open();
 
                                     System.Console.WriteLine("-- RESPUESTA SRI: COMPROBANTE AUTORIZADO");
@@ -2039,7 +2038,7 @@ namespace CALLEMEX.FESyncDLL
                         {
                             if (_datosRecepcion.numeroComprobantes == "0")
                             {
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 commandUpdate.CommandText = "spComprobantes_Actualizar";
@@ -2122,11 +2121,11 @@ namespace CALLEMEX.FESyncDLL
                 mensaje = mensaje + " *** PROCESO: AUTORIZACION DE LIQUIDACION DE COMPRA ***" + Environment.NewLine;
 
                 Mail mailAux = new Mail();
-                SqlCommand command = new SqlCommand();
-                SqlCommand commandUpdate = new SqlCommand();
-                SqlDataReader dataReader = null;
+                MySqlCommand command = new MySqlCommand();
+                MySqlCommand commandUpdate = new MySqlCommand();
+                MySqlDataReader dataReader = null;
 
-                SqlConnection conexion = new SqlConnection(connectionString);
+                MySqlConnection conexion = new MySqlConnection(connectionString);
                 conexion.Open();
 
                 command.CommandText = "spLiquidacionComprasRecibidas_Consultar";
@@ -2174,7 +2173,7 @@ namespace CALLEMEX.FESyncDLL
                                     string CompanyId = string.Empty;
                                     string CompanyArchiveId = string.Empty;
 
-                                    SqlConnection conexionCia = new SqlConnection(connectionString);
+                                    MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                     conexionCia.Open();
 
                                     System.Console.WriteLine("-- RESPUESTA SRI: COMPROBANTE AUTORIZADO");
@@ -2227,7 +2226,7 @@ namespace CALLEMEX.FESyncDLL
                         {
                             if (_datosRecepcion.numeroComprobantes == "0")
                             {
-                                SqlConnection conexionCia = new SqlConnection(connectionString);
+                                MySqlConnection conexionCia = new MySqlConnection(connectionString);
                                 conexionCia.Open();
 
                                 commandUpdate.CommandText = "spComprobantes_Actualizar";
