@@ -48,11 +48,13 @@ END $$
 DROP PROCEDURE IF EXISTS spUsuarios_ConsultarRoles $$
 CREATE PROCEDURE spUsuarios_ConsultarRoles(IN IdUsuario INT, IN IdPerfil INT)
 BEGIN
+  -- With neither a user nor a profile it lists every role (the profile editor offers them all).
   SELECT r.IdRol, r.Pagina, r.Nombre, r.Opcion, r.Identificador, r.EnMenu
     FROM tblRol r
-    JOIN tblPerfilRol pr ON pr.IdRol = r.IdRol AND pr.Activo = 1
    WHERE r.Activo = 1
-     AND pr.IdPerfil = IF(IFNULL(IdUsuario, 0) > 0, (SELECT u.IdPerfil FROM tblUsuario u WHERE u.IdUsuario = IdUsuario), IdPerfil)
+     AND (IFNULL(IdUsuario, 0) = 0 AND IFNULL(IdPerfil, 0) = 0
+          OR EXISTS (SELECT 1 FROM tblPerfilRol pr WHERE pr.IdRol = r.IdRol AND pr.Activo = 1
+                     AND pr.IdPerfil = IF(IFNULL(IdUsuario, 0) > 0, (SELECT u.IdPerfil FROM tblUsuario u WHERE u.IdUsuario = IdUsuario), IdPerfil)))
    ORDER BY r.IdRol;
 END $$
 
