@@ -135,3 +135,8 @@ INSERT IGNORE INTO tblEstadoComprobante (IdEstadoComprobante, Descripcion) VALUE
   (1, 'Pendiente'), (2, 'Recibida'), (3, 'Autorizado'), (4, 'Devuelta'), (5, 'En procesamiento'), (6, 'No autorizado');
 INSERT IGNORE INTO tblTipoDocumento (IdTipoDocumento, Codigo, Nombre) VALUES
   (1, '04', 'RUC'), (2, '05', 'Cédula'), (3, '06', 'Pasaporte'), (4, '07', 'Consumidor final'), (5, '08', 'Identificación del exterior');
+-- Reception conditions per voucher type; CofiguracionCredenciales draws condition 3 with its minimum ERP sync date.
+INSERT IGNORE INTO tblCondicionTipoComprobante (IdCondicionTipoComprobante, CondicionTipoComprobante, Descripcion, UsuarioCreacion) VALUES
+  (1, 'Aprobación', 'Los comprobantes recibidos requieren aprobación', 'admin'),
+  (2, 'Notificación por correo', 'Se notifica por correo la recepción del comprobante', 'admin'),
+  (3, 'Sincronizar ERP', 'Los comprobantes recibidos se sincronizan con el ERP desde una fecha mínima', 'admin');

@@ -84,7 +84,7 @@ namespace CALLEMEX.Web
                 GConfiguracion.Attributes["class"] = "active";
                 MParametros.Attributes["class"] = "active";
             }
-            else if (currentUrl.Contains("/Configuracion/CargaFirma.aspx.aspx"))
+            else if (currentUrl.Contains("/Configuracion/CargaFirma.aspx"))
             {
                 GConfiguracion.Attributes["class"] = "active";
                 MCargaFirma.Attributes["class"] = "active";
@@ -139,7 +139,7 @@ namespace CALLEMEX.Web
                 GOperacion.Attributes["class"] = "active";
                 MRetencionManual.Attributes["class"] = "active";
             }
-            else if (currentUrl.Contains("/Operacion/Anulacion.aspx.aspx"))
+            else if (currentUrl.Contains("/Operacion/Anulacion.aspx"))
             {
                 GOperacion.Attributes["class"] = "active";
                 MAnulacionComprobante.Attributes["class"] = "active";

@@ -11,6 +11,14 @@ namespace CALLEMEX.Tests
     /// </summary>
     public static class Contexto
     {
+        // Entity Framework reads its configuration once: read it before any request is current,
+        // since a request built here can't be mapped to the application's Web.config.
+        static Contexto()
+        {
+            HttpContext.Current = null;
+            _ = BaseDatos.Cadena;
+        }
+
         public static HttpContext Crear(LoggedUser usuario = null)
         {
             var request = new HttpRequest("Main.aspx", "http://127.0.0.1/Main.aspx", "");

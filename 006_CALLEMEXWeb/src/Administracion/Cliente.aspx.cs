@@ -108,7 +108,7 @@ namespace CALLEMEX.Web.Administracion
 
             if (Dato != null && Dato.IdEstado == 2)
             {
-                ((ImageButton)e.Row.Cells[3].Controls[1]).ImageUrl = "~/images/candado_cerrado.png";
+                ((ImageButton)e.Row.Cells[7].Controls[1]).ImageUrl = "~/images/candado_cerrado.png";
             }
         }
     }
