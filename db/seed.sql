@@ -140,3 +140,30 @@ INSERT IGNORE INTO tblCondicionTipoComprobante (IdCondicionTipoComprobante, Cond
   (1, 'Aprobación', 'Los comprobantes recibidos requieren aprobación', 'admin'),
   (2, 'Notificación por correo', 'Se notifica por correo la recepción del comprobante', 'admin'),
   (3, 'Sincronizar ERP', 'Los comprobantes recibidos se sincronizan con el ERP desde una fecha mínima', 'admin');
+-- Operación: VAT rates (SRI codigoPorcentaje), product types, withholding codes (SRI codigoRetencion),
+-- and for company 1 its establishment 001 with emission point 001, three products, a client and a carrier.
+INSERT IGNORE INTO tblIva (IdIva, Iva, Descripcion, CodigoPorcentaje) VALUES
+  (1, '0', 'IVA 0%', 0), (2, '12', 'IVA 12%', 2), (3, '15', 'IVA 15%', 4), (4, '5', 'IVA 5%', 5),
+  (5, '0', 'No objeto de IVA', 6), (6, '0', 'Exento de IVA', 7);
+INSERT IGNORE INTO tblTipoProducto (IdTipoProducto, TipoProducto, Descripcion) VALUES (1, 'Bien', 'Bienes'), (2, 'Servicio', 'Servicios');
+INSERT IGNORE INTO tblCodigoRetencion (Codigo, Porcentaje, CodigoRetencion, Descripcion) VALUES
+  (1, 0, '332', 'Pagos no sujetos a retención'), (1, 1, '312', 'Transferencia de bienes muebles'),
+  (1, 1.75, '312', 'Transferencia de bienes muebles'), (1, 2, '344', 'Otras retenciones 2%'),
+  (1, 2.75, '344', 'Otras retenciones 2,75%'), (1, 8, '320', 'Arrendamiento de bienes inmuebles'),
+  (1, 10, '303', 'Honorarios profesionales'),
+  (2, 10, '9', 'Retención IVA 10%'), (2, 20, '10', 'Retención IVA 20%'), (2, 30, '1', 'Retención IVA 30%'),
+  (2, 50, '11', 'Retención IVA 50%'), (2, 70, '2', 'Retención IVA 70%'), (2, 100, '3', 'Retención IVA 100%');
+INSERT IGNORE INTO tblEstablecimiento (IdEstablecimiento, IdCompania, Establecimiento, Descripcion, Direccion, UsuarioCreacion)
+VALUES (1, 1, '001', 'Matriz', 'Av. Amazonas N24-100, Quito', 'admin');
+INSERT IGNORE INTO tblPuntoEmision (IdPuntoEmision, IdEstablecimiento, PuntoEmision, Descripcion, UsuarioCreacion)
+VALUES (1, 1, '001', 'Caja principal', 'admin');
+INSERT IGNORE INTO tblProducto (IdProducto, IdCompania, CodigoProducto, CodigoAuxiliar, Descripcion, Precio, Costo, IdTipoProducto, IdIva, UsuarioCreacion) VALUES
+  (1, 1, 'SRV-001', '', 'Servicio de consultoría', 100, 60, 2, 3, 'admin'),
+  (2, 1, 'PAP-001', '', 'Resma de papel bond A4', 4.5, 3.2, 1, 3, 'admin'),
+  (3, 1, 'LIB-001', '', 'Libro de contabilidad', 12, 8, 1, 1, 'admin');
+INSERT IGNORE INTO tblCliente (IdCompania, IdTipoDocumento, Documento, RazonSocial, Direccion, Email, Telefono, UsuarioCreacion)
+SELECT 1, 1, '0992339411001', 'Distribuidora Andina S.A.', 'Av. 9 de Octubre 100, Guayaquil', 'compras@andina.example', '042000000', 'admin'
+ FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblCliente c WHERE c.IdCompania = 1 AND c.Documento = '0992339411001');
+INSERT IGNORE INTO tblTransporte (RazonSocialTrans, IdentificacionTrans)
+SELECT 'Transportes Rápidos Cía. Ltda.', '1791234567001'
+ FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblTransporte t WHERE t.IdentificacionTrans = '1791234567001');

@@ -174,6 +174,8 @@ namespace CALLEMEX.DLL
         public int IdTipoProducto { get; set; }
         public int IdIva { get; set; }
         public int IdEstado { get; set; }
+        public decimal Tarifa { get; set; }
+        public int CodigoPorcentaje { get; set; }
     }
 
     [Serializable]

@@ -134,6 +134,7 @@ namespace CALLEMEX.Web.Operacion
                 GuiaRemisionDestinatario.CodigoEstablecimientoDestino = "";
                 GuiaRemisionDestinatario.NumeroAutorizacionDocumentoSustento = child.Properties().Where(propiedad => propiedad.Name.Equals("NumeroAutorizacion")).FirstOrDefault().Value.ToString();
                 GuiaRemisionDestinatario.NumeroDocumentoSustento = child.Properties().Where(propiedad => propiedad.Name.Equals("Comprobante")).FirstOrDefault().Value.ToString();
+                GuiaRemisionDestinatario.CodigoDocumentoSustento = "01";
                 GuiaRemisionDestinatario.IdentificacionDestinatario = child.Properties().Where(propiedad => propiedad.Name.Equals("IdentificacionDestinatario")).FirstOrDefault().Value.ToString();
                 GuiaRemisionDestinatario.Activo = true;
                 DestinatarioEntidad.Add(GuiaRemisionDestinatario);

@@ -85,7 +85,7 @@ namespace CALLEMEX.Web.Operacion
             bool Result = false;
             int Orden = 0;
             objNotacredito.Ruc = Ruc;
-            objNotacredito.CodigoDocumento = "04";
+            objNotacredito.CodigoDocumento = "07";
             if (Establecimiento == "undefined")
             {objNotacredito.Establecimiento = "001";
             }
