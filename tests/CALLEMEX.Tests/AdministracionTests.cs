@@ -12,7 +12,7 @@ namespace CALLEMEX.Tests
     /// </summary>
     public class AdministracionTests
     {
-        private static readonly string Sufijo = DateTime.Now.ToString("HHmmssfff");
+        private static readonly string Sufijo = DateTime.Now.ToString("yyMMddHHmmssfff");
 
         private static LoggedUser Ingresar()
         {
@@ -37,8 +37,7 @@ namespace CALLEMEX.Tests
             string usr = "usr" + Sufijo;
             var nuevo = new tblUsuario { IdUsuario = 0, Cedula = "1710034065", Nombres = "Ana", Apellidos = "Pérez & Mora", Email = usr + "@prueba.example",
                 Celular = "0991234567", Usuario = usr, IdPerfil = 1, IdCompania = 1, UrlImagen = "", ChkCambioPass = 0, Activo = true };
-            string[] creado = dll.Usuarios_Registrar(nuevo, "Clave-1", 0).Split('|');
-            int id = int.Parse(creado[0]);
+            int id = int.Parse(dll.Usuarios_Registrar(nuevo, "Clave-1", 0).Split('|')[0]);
             Assert.True(id > 0);
             Assert.StartsWith("0|", dll.Usuarios_Registrar(nuevo, "Clave-1", 0));
             Assert.Equal("OK", IngresarComo(usr, "Clave-1"));
@@ -131,6 +130,27 @@ namespace CALLEMEX.Tests
             Assert.Equal("Cuenca", dll.Cliente_Consultar(0, 1).Single(c => c.Documento == cliente.Documento).Direccion);
             Assert.True(dll.Cliente_ModificarEstado(cliente.IdCliente));
             Assert.Equal(2, dll.Cliente_Consultar(cliente.IdCliente, 1).Single().IdEstado);
+        }
+
+        [Fact]
+        public void Productos_CreaEnLaCompaniaModificaPorIdYCambiaElEstado()
+        {
+            Ingresar();
+            var dll = new Administracion();
+            Assert.Contains(dll.TipoProducto_Consultar(0), t => t.TipoProducto == "Servicio");
+            Assert.Contains(dll.IVA_Consultar(0), i => i.Iva == "15");
+            var producto = new tblProducto { IdProducto = 0, IdCompania = 1, CodigoProducto = "P" + Sufijo, CodigoAuxiliar = "", Descripcion = "Asesoría & soporte",
+                Precio = 12.5m, Costo = 8.25m, IdTipoProducto = 2, IdIva = 3, Activo = true };
+            Assert.True(dll.Producto_Registrar(producto));
+            var fila = dll.Producto_Consultar(0, 1).Single(p => p.CodigoProducto == producto.CodigoProducto);
+            Assert.Equal(("Asesoría & soporte", 12.5m, 8.25m, 1), (fila.Descripcion, fila.Precio, fila.Costo, fila.IdEstado));
+
+            producto.IdProducto = fila.IdProducto;
+            producto.Precio = 13m;
+            Assert.True(dll.Producto_Registrar(producto));
+            Assert.Equal(13m, dll.Producto_Consultar(producto.IdProducto, 1).Single().Precio);
+            Assert.True(dll.Producto_ModificarEstado(producto.IdProducto));
+            Assert.Equal(2, dll.Producto_Consultar(producto.IdProducto, 1).Single().IdEstado);
         }
     }
 }
