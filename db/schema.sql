@@ -916,3 +916,32 @@ CREATE TABLE IF NOT EXISTS tblLiquidacionComprasAdicional (
   Activo TINYINT(1) NOT NULL DEFAULT 1,
   KEY (IdLiquidacionCompras)
 );
+
+-- Requests of the TorbeVex WCF service (002): the strings another system sent, as it sent them, and the
+-- voucher they became. IdTipoDocumento is the tblTipoComprobante id (0 for an unknown type); IdEstado 1
+-- registered, 2 distributed (IdComprobante set); Mensaje is why a request was refused.
+CREATE TABLE IF NOT EXISTS tblTorbeVex (
+  IdTorbeVex INT AUTO_INCREMENT PRIMARY KEY,
+  IdTipoDocumento INT NOT NULL,
+  Token VARCHAR(100),
+  Cabecera LONGTEXT,
+  CabeceraImp LONGTEXT,
+  CabeceraAdic LONGTEXT,
+  Detalle LONGTEXT,
+  DetalleImp LONGTEXT,
+  DetalleAdic LONGTEXT,
+  Exportacion LONGTEXT,
+  FormaPago LONGTEXT,
+  Destinatario LONGTEXT,
+  ClaveAcceso VARCHAR(49),
+  IdComprobante BIGINT,
+  Mensaje VARCHAR(500),
+  IdEstado INT NOT NULL DEFAULT 1,
+  FechaSincronizacion DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  IP VARCHAR(100),
+  Activo TINYINT(1) NOT NULL DEFAULT 1,
+  FechaCreacion DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  UsuarioCreacion VARCHAR(100),
+  FechaModificacion DATETIME,
+  UsuarioModificacion VARCHAR(100)
+);

@@ -570,8 +570,8 @@ namespace CALLEMEX.DLL
             _el.Add(newEl);
 
 
-            // The IdComp attribute is filled from IdEstablecimiento. The procedure reads the
-            // establishment id under that name.
+            // The IdComp attribute is filled from IdEstablecimiento, where NPuntoEmision puts the
+            // company id; the create procedure adds the point to that company's first establishment.
             newEl.Add(new XAttribute("IdComp", puntoEmision.IdEstablecimiento));
             newEl.Add(new XAttribute("IdPte", puntoEmision.IdPuntoEmision));
             // PuntoEmision and Descripcion must not be null, because XAttribute rejects null
@@ -667,9 +667,10 @@ namespace CALLEMEX.DLL
             // calling the database.
             if (establecimiento.IdEstablecimiento == 0)
             {                
-                // The XML carries only the Act flag. No other field of the establishment entity is
-                // sent.
+                // The XML carries the Act flag and the description (empty when none is given); the
+                // codes and the company go as separate arguments.
                 newEl.Add(new XAttribute("Act", establecimiento.Activo));
+                newEl.Add(new XAttribute("Desc", establecimiento.Descripcion ?? ""));
 
                 using (drabevo_FEEntities db = new drabevo_FEEntities())
                 {
@@ -683,6 +684,29 @@ namespace CALLEMEX.DLL
                 }
             }         
             return lista.ToList();
+        }
+
+        /// <summary>
+        /// Modificar establecimiento
+        /// </summary>
+        /// <param name="establecimiento"></param>
+        /// <returns></returns>
+        public List<spEstablecimiento_Modificar_Result> Establecimiento_Modificar(tblEstablecimiento establecimiento)
+        {
+            // EST root with one R element: the establishment id, its company, code and description.
+            XElement _el = new XElement("EST");
+            XElement newEl = new XElement("R");
+            _el.Add(newEl);
+            newEl.Add(new XAttribute("Id", establecimiento.IdEstablecimiento));
+            newEl.Add(new XAttribute("IdComp", establecimiento.IdCompania));
+            newEl.Add(new XAttribute("Est", establecimiento.Establecimiento));
+            newEl.Add(new XAttribute("Desc", establecimiento.Descripcion));
+            newEl.Add(new XAttribute("Act", establecimiento.Activo));
+
+            using (drabevo_FEEntities db = new drabevo_FEEntities())
+            {
+                return db.spEstablecimiento_Modificar(_el.ToString(), ((LoggedUser)HttpContext.Current.Session["LoggedUser"]).Usuario, ((LoggedUser)HttpContext.Current.Session["LoggedUser"]).IP).ToList();
+            }
         }
 
 

@@ -1313,6 +1313,23 @@ namespace CALLEMEX.DLL
             return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction<spEstablecimiento_Crear_Result>("spEstablecimiento_Crear", datosParameter, idCompaniaParameter, idConfiguracionCredencialesParameter, establecimientoParameter, puntoEmisionParameter, usuarioParameter, iPParameter);
         }
 
+        public virtual ObjectResult<spEstablecimiento_Modificar_Result> spEstablecimiento_Modificar(string datos, string usuario, string iP)
+        {
+            var datosParameter = datos != null ?
+                new ObjectParameter("Datos", datos) :
+                new ObjectParameter("Datos", typeof(string));
+
+            var usuarioParameter = usuario != null ?
+                new ObjectParameter("Usuario", usuario) :
+                new ObjectParameter("Usuario", typeof(string));
+
+            var iPParameter = iP != null ?
+                new ObjectParameter("IP", iP) :
+                new ObjectParameter("IP", typeof(string));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction<spEstablecimiento_Modificar_Result>("spEstablecimiento_Modificar", datosParameter, usuarioParameter, iPParameter);
+        }
+
         public virtual ObjectResult<spFormaPago_Crear_Result> spFormaPago_Crear(string datos, string usuario, string iP)
         {
             var datosParameter = datos != null ?

@@ -209,10 +209,10 @@ namespace CALLEMEX.Web.Configuracion
                         {
                             //Sino ingresa mensajes al usuario 
                             ScriptManager.RegisterStartupScript(this, this.GetType(), "myFunction", "ModalMensajeNS('Por favor ingrese la ruta del Ride personalizado de la factura ya que el campo no debe estar vacío');", true);
-                            
+                            return;
                         }
                         
-                        objTipoComprobante.RideDefault = "C:\\FacturacionElectronica\\RDLC\\RptFacturaSRI.rdlc";
+                        objTipoComprobante.RideDefault = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptFacturaSRI.rdlc");
                         bandera = true;
                     }
                     else if (lstTipoComprobante[i].IdTipoComprobante == 2 && ChkNotaCredito.Checked == true)
@@ -230,7 +230,7 @@ namespace CALLEMEX.Web.Configuracion
                             ScriptManager.RegisterStartupScript(this, this.GetType(), "myFunction", "ModalMensajeNS('Por favor ingrese la ruta del Ride personalizado de la nota de credito ya que el campo no debe estar vacío');", true);
                             return;
                         }
-                        objTipoComprobante.RideDefault = "C:\\FacturacionElectronica\\RDLC\\RptNotaCreditoSRI.rdlc";
+                        objTipoComprobante.RideDefault = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptNotaCreditoSRI.rdlc");
                         bandera = true;
                     }
                     else if (lstTipoComprobante[i].IdTipoComprobante == 3 && ChkNotaDebito.Checked == true)
@@ -248,7 +248,7 @@ namespace CALLEMEX.Web.Configuracion
                             ScriptManager.RegisterStartupScript(this, this.GetType(), "myFunction", "ModalMensajeNS('Por favor ingrese la ruta del Ride personalizado de la nota de debito ya que el campo no debe estar vacío');", true);
                             return;
                         }
-                        objTipoComprobante.RideDefault = "C:\\FacturacionElectronica\\RDLC\\RptNotaDebitoSRI.rdlc";
+                        objTipoComprobante.RideDefault = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptNotaDebitoSRI.rdlc");
                         bandera = true;
                     }
                     else if (lstTipoComprobante[i].IdTipoComprobante == 4 && ChkGuiaRemision.Checked == true)
@@ -266,7 +266,7 @@ namespace CALLEMEX.Web.Configuracion
                             ScriptManager.RegisterStartupScript(this, this.GetType(), "myFunction", "ModalMensajeNS('Por favor ingrese la ruta del Ride personalizado de la guía de remisión ya que el campo no debe estar vacío');", true);
                             return;
                         }
-                        objTipoComprobante.RideDefault = "C:\\FacturacionElectronica\\RDLC\\RptGuiaRemisionSRI.rdlc";
+                        objTipoComprobante.RideDefault = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptGuiaRemisionSRI.rdlc");
                         bandera = true;
                     }
                     else if (lstTipoComprobante[i].IdTipoComprobante == 5 && ChkRetencion.Checked == true)
@@ -284,7 +284,7 @@ namespace CALLEMEX.Web.Configuracion
                             ScriptManager.RegisterStartupScript(this, this.GetType(), "myFunction", "ModalMensajeNS('Por favor ingrese la ruta del Ride personalizado de la retención ya que el campo no debe estar vacío');", true);
                             return;
                         }
-                        objTipoComprobante.RideDefault = "C:\\FacturacionElectronica\\RDLC\\RptRetencionSRI.rdlc";
+                        objTipoComprobante.RideDefault = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptRetencionSRI.rdlc");
                         bandera = true;
                     }
 

@@ -133,7 +133,8 @@ namespace CALLEMEX.Web.Configuracion
                 case "Editar":
                     {
                         Session["NEstablecimiento_id"] =((int)gvEstablecimiento.DataKeys[rowIndex]["IdEstablecimiento"]);
-                        Response.Redirect("/Configuracion/NPuntoEmision.aspx");                       
+                        Session["NCompania_id"] = this.ViewState["NCompania_id"];
+                        Response.Redirect("/Configuracion/NEstablecimiento.aspx");                       
                     }
                     break;
                 case "ModificarEstado":

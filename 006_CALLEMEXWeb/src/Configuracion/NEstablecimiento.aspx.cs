@@ -87,6 +87,28 @@ namespace CALLEMEX.Web.Configuracion
 
         public void btnGuardar_Click(object sender, EventArgs e)
         {
+            LoggedUser LUser = (LoggedUser)Session["LoggedUser"];
+            CALLEMEX.DLL.tblEstablecimiento ObjEstablecimiento = new CALLEMEX.DLL.tblEstablecimiento();
+
+            ObjEstablecimiento.IdEstablecimiento = (int)this.ViewState["NEstablecimiento_id"];
+            ObjEstablecimiento.IdCompania = this.ViewState["NCompania_id"] != null ? (int)this.ViewState["NCompania_id"] : LUser.IdCompania;
+            ObjEstablecimiento.Establecimiento = txtEstablecimiento.Text;
+            ObjEstablecimiento.Descripcion = txtDescripcion.Text;
+            ObjEstablecimiento.Activo = true;
+
+            CALLEMEX.DLL.Configuracion C = new CALLEMEX.DLL.Configuracion();
+            int? IdGuardado = ObjEstablecimiento.IdEstablecimiento == 0
+                ? C.Establecimiento_Registrar(ObjEstablecimiento, ObjEstablecimiento.IdCompania, 0, ObjEstablecimiento.Establecimiento, "")?.FirstOrDefault()?.IDESTABLECIMIENTO
+                : C.Establecimiento_Modificar(ObjEstablecimiento).FirstOrDefault()?.IDESTABLECIMIENTO;
+
+            if (IdGuardado > 0)
+            {
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "myFunction", "FnModalMensaje('" + CALLEMEX.Web.Funciones.Funciones.FnModalMensaje_Textos("1_1") + "','SaveSubmitOK','" + CALLEMEX.Web.Funciones.Funciones.FnModalMensaje_Textos("2_4") + "','" + CALLEMEX.Web.Funciones.Funciones.FnModalMensaje_Textos("3_1") + "','" + CALLEMEX.Web.Funciones.Funciones.FnModalMensaje_Textos("4_1") + "');", true);
+            }
+            else
+            {
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "myFunction", "FnModalMensaje('" + CALLEMEX.Web.Funciones.Funciones.FnModalMensaje_Textos("1_1") + "','OK','" + CALLEMEX.Web.Funciones.Funciones.FnModalMensaje_Textos("2_1") + "','" + CALLEMEX.Web.Funciones.Funciones.FnModalMensaje_Textos("3_1") + "','" + CALLEMEX.Web.Funciones.Funciones.FnModalMensaje_Textos("4_3") + "');", true);
+            }
         }
         
         public void btnRegresar_Click(object sender, EventArgs e)

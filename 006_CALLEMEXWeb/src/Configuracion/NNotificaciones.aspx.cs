@@ -132,7 +132,7 @@ namespace CALLEMEX.Web.Configuracion
 
         public void btnRegresar_Click(object sender, EventArgs e)
         {
-            Response.Redirect("/Configuracion/Notificacion.aspx");
+            Response.Redirect("/Configuracion/Notificaciones.aspx");
         }
     }
 }

@@ -17,12 +17,14 @@ function Modal(title, msg, icon, btnText, onClose) {
     modal.show();
 }
 
-// Posts the form back with the given event target, which the code-behind reads as __EVENTTARGET.
+// Posts the form back with the given value as event target and argument: most code-behinds read
+// __EVENTTARGET, a few (TopBanner, NTopBanner, Companias, Cliente) read __EVENTARGUMENT.
 function PostBack(target) {
-    if (typeof __doPostBack === 'function') { __doPostBack(target, ''); return; }
+    if (typeof __doPostBack === 'function') { __doPostBack(target, target); return; }
     var form = document.forms[0];
     var field = form.__EVENTTARGET || $('<input type="hidden" name="__EVENTTARGET" />').appendTo(form)[0];
-    field.value = target;
+    var argument = form.__EVENTARGUMENT || $('<input type="hidden" name="__EVENTARGUMENT" />').appendTo(form)[0];
+    field.value = argument.value = target;
     form.submit();
 }
 
