@@ -52,7 +52,7 @@ namespace CALLEMEX.Web.Funciones
             }
 
             //Convierto en bytes el archivo XML
-            return bytesXML = System.Text.Encoding.ASCII.GetBytes(xmlDocument.InnerXml);
+            return bytesXML = System.Text.Encoding.UTF8.GetBytes(xmlDocument.InnerXml);
         }
 
 
@@ -255,10 +255,7 @@ namespace CALLEMEX.Web.Funciones
                             lstInformacionDetalleImpuesto = rBlComprobantes.NotasCreditoDetalleImpuesto_Consultar(0, 0, intIdDocumento);
 
                             ReportDataSource DsNotaCredito = new ReportDataSource("DsNotaCredito", lstInformacionComprobante);
-                            // The rows passed to DsNotaCreditoImpuesto come from
-                            // lstInformacionDetalle, the same list that feeds
-                            // DsNotaCreditoDetalle.
-                            ReportDataSource DsNotaCreditoImpuesto = new ReportDataSource("DsNotaCreditoImpuesto", lstInformacionDetalle);
+                            ReportDataSource DsNotaCreditoImpuesto = new ReportDataSource("DsNotaCreditoImpuesto", lstInformacionImpuesto);
                             ReportDataSource DsNotaCreditoAdicional = new ReportDataSource("DsNotaCreditoAdicional", lstInformacionAdicional);
                             ReportDataSource DsNotaCreditoDetalle = new ReportDataSource("DsNotaCreditoDetalle", lstInformacionDetalle);
                             ReportDataSource DsNotaCreditoDetalleImpuesto = new ReportDataSource("DsNotaCreditoDetalleImpuesto", lstInformacionDetalleImpuesto);
@@ -659,9 +656,7 @@ namespace CALLEMEX.Web.Funciones
                             lstInformacionDetalleImpuesto = rBlRecepcionComprobantes.RecepcionNotasCreditoDetalleImpuesto_Consultar(0,0,intIdDocumento);
 
                             ReportDataSource DsRecepcionNotaCredito = new ReportDataSource("DsRecepcionNotaCredito", lstInformacionComprobante);
-                            // The rows passed to DsRecepcionNotaCreditoImpuesto come from
-                            // lstInformacionDetalle, the same list that feeds the Detalle dataset.
-                            ReportDataSource DsRecepcionNotaCreditoImpuesto = new ReportDataSource("DsRecepcionNotaCreditoImpuesto", lstInformacionDetalle);
+                            ReportDataSource DsRecepcionNotaCreditoImpuesto = new ReportDataSource("DsRecepcionNotaCreditoImpuesto", lstInformacionImpuesto);
                             ReportDataSource DsRecepcionNotaCreditoAdicional = new ReportDataSource("DsRecepcionNotaCreditoAdicional", lstInformacionAdicional);
                             ReportDataSource DsRecepcionNotaCreditoDetalle = new ReportDataSource("DsRecepcionNotaCreditoDetalle", lstInformacionDetalle);
                             ReportDataSource DsRecepcionNotaCreditoDetalleImpuesto = new ReportDataSource("DsRecepcionNotaCreditoDetalleImpuesto", lstInformacionDetalleImpuesto);

@@ -65,8 +65,8 @@ namespace CALLEMEX.Web.Reportes
                             rpt.LocalReport.EnableExternalImages = true;
                             // The PDF is named after the access key. If a file with that name
                             // already exists, the save step below adds _1, _2 and so on.
-                            string path = "C:/FacturacionElectronica/" + ClaveAcceso + ".pdf";
-                            string pathCarpeta = "C:/FacturacionElectronica/";
+                            string path = System.Configuration.ConfigurationManager.AppSettings["RutaArchivos"] + ClaveAcceso + ".pdf";
+                            string pathCarpeta = System.Configuration.ConfigurationManager.AppSettings["RutaArchivos"];
 
                             ////Factura de Venta
                             if (IdTipoComprobante == 1)
@@ -112,7 +112,7 @@ namespace CALLEMEX.Web.Reportes
                                 if (Ride.ChkRidePersonalizado)
                                     rpt.LocalReport.ReportPath = Ride.RidePersonalizado;
                                 else
-                                    rpt.LocalReport.ReportPath = Ride.RideDefault;
+                                    rpt.LocalReport.ReportPath = Path.Combine(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"]), Ride.RideDefault);
                                 //Parámetros
                                 List<ReportParameter> reportParameters = new List<ReportParameter>();
                                 // This repeats the setting made before the type branches. It is
@@ -185,7 +185,7 @@ namespace CALLEMEX.Web.Reportes
                                 if (Ride.ChkRidePersonalizado)
                                     rpt.LocalReport.ReportPath = Ride.RidePersonalizado;
                                 else
-                                    rpt.LocalReport.ReportPath = Ride.RideDefault;
+                                    rpt.LocalReport.ReportPath = Path.Combine(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"]), Ride.RideDefault);
                                 //Parámetros
                                 List<ReportParameter> reportParameters = new List<ReportParameter>();
                                 rpt.LocalReport.EnableExternalImages = true;
@@ -239,7 +239,7 @@ namespace CALLEMEX.Web.Reportes
                                 if (Ride.ChkRidePersonalizado)
                                     rpt.LocalReport.ReportPath = Ride.RidePersonalizado;
                                 else
-                                    rpt.LocalReport.ReportPath = Ride.RideDefault;
+                                    rpt.LocalReport.ReportPath = Path.Combine(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"]), Ride.RideDefault);
                                 //Parámetros
                                 List<ReportParameter> reportParameters = new List<ReportParameter>();
                                 rpt.LocalReport.EnableExternalImages = true;
@@ -316,7 +316,7 @@ namespace CALLEMEX.Web.Reportes
                                 if (Ride.ChkRidePersonalizado)
                                     rpt.LocalReport.ReportPath = Ride.RidePersonalizado;
                                 else
-                                    rpt.LocalReport.ReportPath = Ride.RideDefault;
+                                    rpt.LocalReport.ReportPath = Path.Combine(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"]), Ride.RideDefault);
 
                                 //Parámetros
                                 List<ReportParameter> reportParameters = new List<ReportParameter>();
@@ -374,7 +374,7 @@ namespace CALLEMEX.Web.Reportes
                                 if (Ride.ChkRidePersonalizado)
                                     rpt.LocalReport.ReportPath = Ride.RidePersonalizado;
                                 else
-                                    rpt.LocalReport.ReportPath = Ride.RideDefault;
+                                    rpt.LocalReport.ReportPath = Path.Combine(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"]), Ride.RideDefault);
                                 //Parámetros
                                 List<ReportParameter> reportParameters = new List<ReportParameter>();
                                 rpt.LocalReport.EnableExternalImages = true;
@@ -428,7 +428,7 @@ namespace CALLEMEX.Web.Reportes
                                 if (Ride.ChkRidePersonalizado)
                                     rpt.LocalReport.ReportPath = Ride.RidePersonalizado;
                                 else
-                                    rpt.LocalReport.ReportPath = Ride.RideDefault;
+                                    rpt.LocalReport.ReportPath = Path.Combine(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"]), Ride.RideDefault);
                                 //Parámetros
                                 List<ReportParameter> reportParameters = new List<ReportParameter>();
                                 rpt.LocalReport.EnableExternalImages = true;
@@ -468,7 +468,7 @@ namespace CALLEMEX.Web.Reportes
                                 while (System.IO.File.Exists(path))
                                 {
                                     nSecuencial1 = nSecuencial1 + 1;
-                                    path = "C:/FacturacionElectronica/" + ClaveAcceso + "_" + nSecuencial1 + ".pdf";
+                                    path = System.Configuration.ConfigurationManager.AppSettings["RutaArchivos"] + ClaveAcceso + "_" + nSecuencial1 + ".pdf";
                                 }
                                 //Guardar Archivo PDF
                                 if (System.IO.Directory.Exists(pathCarpeta))
@@ -562,8 +562,8 @@ namespace CALLEMEX.Web.Reportes
                                 string url = "file:\\" + AppDomain.CurrentDomain.BaseDirectory + "TmpBarcode\\" + ClaveAcceso + ".jpg";
 
                                 rpt.LocalReport.EnableExternalImages = true;
-                                string path = "C:/FacturacionElectronica/" + ClaveAcceso + ".pdf";
-                                string pathCarpeta = "C:/FacturacionElectronica/";
+                                string path = System.Configuration.ConfigurationManager.AppSettings["RutaArchivos"] + ClaveAcceso + ".pdf";
+                                string pathCarpeta = System.Configuration.ConfigurationManager.AppSettings["RutaArchivos"];
 
                                 ////Factura de Venta
                                 if (IdTipoComprobante == 1)
@@ -593,7 +593,7 @@ namespace CALLEMEX.Web.Reportes
                                     ReportDataSource DsFacturasDetalle = new ReportDataSource("DsRecepcionFacturasDetalle", DsFacturasDetalleResult);
                                     ReportDataSource DsFacturasDetalleImpuesto = new ReportDataSource("DsRecepcionFacturasDetalleImpuesto", DsFacturasDetalleImpuestoResult);
                                     //Carga la ruta del reporte personalizado
-                                    rpt.LocalReport.ReportPath = "C:\\FacturacionElectronica\\RDLC\\RptRecepcionFacturaSRI.rdlc";
+                                    rpt.LocalReport.ReportPath = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptRecepcionFacturaSRI.rdlc");
                                     //Parámetros
                                     List<ReportParameter> reportParameters = new List<ReportParameter>();
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
@@ -638,7 +638,7 @@ namespace CALLEMEX.Web.Reportes
                                     ReportDataSource DsNotaCreditoDetalle = new ReportDataSource("DsRecepcionNotaCreditoDetalle", DsNotaCreditoDetalleResult);
                                     ReportDataSource DsNotaCreditoDetalleImpuesto = new ReportDataSource("DsRecepcionNotaCreditoDetalleImpuesto", DsNotaCreditoDetalleImpuestoResult);
                                     //Carga la ruta del reporte personalizado
-                                    rpt.LocalReport.ReportPath = "C:\\FacturacionElectronica\\RDLC\\RptRecepcionNotaCreditoSRI.rdlc";
+                                    rpt.LocalReport.ReportPath = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptRecepcionNotaCreditoSRI.rdlc");
                                     //Parámetros
                                     List<ReportParameter> reportParameters = new List<ReportParameter>();
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
@@ -679,7 +679,7 @@ namespace CALLEMEX.Web.Reportes
                                     ReportDataSource DsNotaDebitoPago = new ReportDataSource("DsRecepcionNotaDebitoPago", DsNotaDebitoPagoResult);
 
                                     //Carga la ruta del reporte personalizado
-                                    rpt.LocalReport.ReportPath = "C:\\FacturacionElectronica\\RDLC\\RptRecepcionNotaDebitoSRI.rdlc";
+                                    rpt.LocalReport.ReportPath = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptRecepcionNotaDebitoSRI.rdlc");
                                     //Parámetros
                                     List<ReportParameter> reportParameters = new List<ReportParameter>();
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
@@ -720,7 +720,7 @@ namespace CALLEMEX.Web.Reportes
                                     ReportDataSource DsGuiaRemisionDetalleAdicional = new ReportDataSource("DsRecepcionGuiaRemisionDetalleAdicional", DsGuiaRemisionDetalleAdicionalResult);
 
                                     //Carga la ruta del reporte personalizado
-                                    rpt.LocalReport.ReportPath = "C:\\FacturacionElectronica\\RDLC\\RptRecepcionGuiaRemisionSRI.rdlc";
+                                    rpt.LocalReport.ReportPath = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptRecepcionGuiaRemisionSRI.rdlc");
                                     //Parámetros
                                     List<ReportParameter> reportParameters = new List<ReportParameter>();
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
@@ -754,7 +754,7 @@ namespace CALLEMEX.Web.Reportes
                                     ReportDataSource DsRetencionAdicional = new ReportDataSource("DsRecepcionRetencionAdicional", DsRetencionAdicionalResult);
 
                                     //Carga la ruta del reporte personalizado
-                                    rpt.LocalReport.ReportPath = "C:\\FacturacionElectronica\\RDLC\\RptRecepcionRetencionSRI.rdlc";
+                                    rpt.LocalReport.ReportPath = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["RutaRDLC"] + "RptRecepcionRetencionSRI.rdlc");
                                     //Parámetros
                                     List<ReportParameter> reportParameters = new List<ReportParameter>();
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
@@ -787,7 +787,7 @@ namespace CALLEMEX.Web.Reportes
                                     while (System.IO.File.Exists(path))
                                     {
                                         nSecuencial1 = nSecuencial1 + 1;
-                                        path = "C:/FacturacionElectronica/" + ClaveAcceso + "_" + nSecuencial1 + ".pdf";
+                                        path = System.Configuration.ConfigurationManager.AppSettings["RutaArchivos"] + ClaveAcceso + "_" + nSecuencial1 + ".pdf";
                                     }
                                     //Guardar Archivo PDF
                                     if (System.IO.Directory.Exists(pathCarpeta))
