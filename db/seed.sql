@@ -167,7 +167,9 @@ SELECT 1, 1, '0992339411001', 'Distribuidora Andina S.A.', 'Av. 9 de Octubre 100
 INSERT IGNORE INTO tblTransporte (RazonSocialTrans, IdentificacionTrans)
 SELECT 'Transportes Rápidos Cía. Ltda.', '1791234567001'
  FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblTransporte t WHERE t.IdentificacionTrans = '1791234567001');
--- Reportes: the RIDE template of each voucher type for company 1, a file of the RDLC folder (appSetting RutaRDLC).
+-- Reportes: the RIDE template of each voucher type for company 1, a file of the site's RDLC folder;
+-- db/start sets @RutaRDLC to that folder's absolute path, as the set-up page stores it.
 INSERT IGNORE INTO tblCompaniaTipoComprobante (IdCompania, IdTipoComprobante, RideDefault, UsuarioCreacion) VALUES
-  (1, 1, 'RptFacturaSRI.rdlc', 'admin'), (1, 2, 'RptNotaCreditoSRI.rdlc', 'admin'), (1, 3, 'RptNotaDebitoSRI.rdlc', 'admin'),
-  (1, 4, 'RptGuiaRemisionSRI.rdlc', 'admin'), (1, 5, 'RptRetencionSRI.rdlc', 'admin'), (1, 6, 'RptLiquidacionComprasSRI.rdlc', 'admin');
+  (1, 1, CONCAT(@RutaRDLC, 'RptFacturaSRI.rdlc'), 'admin'), (1, 2, CONCAT(@RutaRDLC, 'RptNotaCreditoSRI.rdlc'), 'admin'),
+  (1, 3, CONCAT(@RutaRDLC, 'RptNotaDebitoSRI.rdlc'), 'admin'), (1, 4, CONCAT(@RutaRDLC, 'RptGuiaRemisionSRI.rdlc'), 'admin'),
+  (1, 5, CONCAT(@RutaRDLC, 'RptRetencionSRI.rdlc'), 'admin'), (1, 6, CONCAT(@RutaRDLC, 'RptLiquidacionComprasSRI.rdlc'), 'admin');

@@ -212,6 +212,7 @@ namespace CALLEMEX.FESyncDLL
                                     // This must be updated before the lookup, because the lookup
                                     // passes this value as @IdCompania.
                                     companiaAnterior = dataReader2.GetInt32(0);
+                                    archivoP12 = Identificacion = "";  // without its own signature row, no signing
 
                                     commandCia.CommandText = "spFirmas_Consultar";
                                     commandCia.CommandType = CommandType.StoredProcedure;

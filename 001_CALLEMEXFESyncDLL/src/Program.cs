@@ -13,7 +13,12 @@ namespace CALLEMEX.FESync
             ProcesoSRI proceso = new ProcesoSRI();
             Imprimir("Distribuir", proceso.DistribuirComprobantes());
             Imprimir("Recepcion", proceso.RecepcionComprobantes());
-            Imprimir("Autorizacion", proceso.AutorizacionComprobantes());
+            Imprimir("Autorizacion facturas", proceso.AutorizacionFacturas());
+            Imprimir("Autorizacion notas de credito", proceso.AutorizacionNotasCredito());
+            Imprimir("Autorizacion notas de debito", proceso.AutorizacionNotasDebito());
+            Imprimir("Autorizacion guias de remision", proceso.AutorizacionGuiasRemision());
+            Imprimir("Autorizacion retenciones", proceso.AutorizacionRetenciones());
+            Imprimir("Autorizacion liquidaciones de compra", proceso.AutorizacionLiquidacionesCompra());
             Imprimir("Envio", proceso.EnvioComprobantes());
             return 0;
         }

@@ -28,7 +28,8 @@ namespace CALLEMEX.DocPlus.Firma
         /// <summary>
         /// Firma el XML del comprobante con el certificado del archivo PKCS#12 indicado. La ruta
         /// puede ser absoluta o relativa al sitio ("~/Images/FirmaElectronica/..."), que se resuelve
-        /// contra el appSetting RutaSitio o, si no existe, contra la carpeta de la aplicación.
+        /// contra el appSetting RutaSitio (relativo a la carpeta de la aplicación) o, si no existe,
+        /// contra la carpeta de la aplicación.
         /// Devuelve el XML firmado, o "" si no se pudo firmar (archivo inexistente o ilegible,
         /// clave incorrecta, XML inválido o firma que no se verifica).
         /// </summary>
@@ -67,8 +68,7 @@ namespace CALLEMEX.DocPlus.Firma
             if (string.IsNullOrWhiteSpace(ruta)) return null;
             ruta = ruta.Trim();
             if (!ruta.StartsWith("~/") && !ruta.StartsWith("~\\")) return ruta;
-            string raiz = ConfigurationManager.AppSettings["RutaSitio"];
-            if (string.IsNullOrWhiteSpace(raiz)) raiz = AppDomain.CurrentDomain.BaseDirectory;
+            string raiz = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["RutaSitio"] ?? "");
             string relativa = ruta.Substring(2).Replace('/', Path.DirectorySeparatorChar).Replace('\\', Path.DirectorySeparatorChar);
             return Path.Combine(raiz, relativa);
         }

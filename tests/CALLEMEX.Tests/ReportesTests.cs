@@ -92,16 +92,7 @@ namespace CALLEMEX.Tests
             var emitido = new Comprobantes().Comprobantes_TokenConsultar(token).Single();
             Assert.Equal(0, emitido.Codigo);
             Assert.EndsWith("RptNotaCreditoSRI.rdlc", new CALLEMEX.DLL.Configuracion().CompaniaTipoComprobante_Consultar(2, emitido.IdCompania).Single().RideDefault);
-            // The seeded RideDefault is relative to the RDLC folder, here the current directory.
-            string directorio = Environment.CurrentDirectory, raiz = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(raiz, "006_CALLEMEXWeb"))) raiz = Path.GetDirectoryName(raiz.TrimEnd('/'));
-            string pdf;
-            try
-            {
-                Environment.CurrentDirectory = Path.Combine(raiz, "006_CALLEMEXWeb", "src", "RDLC");
-                pdf = Encoding.ASCII.GetString(new GenerarArchivo().GenerarPdfBytes(token));
-            }
-            finally { Environment.CurrentDirectory = directorio; }
+            string pdf = Encoding.ASCII.GetString(new GenerarArchivo().GenerarPdfBytes(token));
             Assert.StartsWith("%PDF", pdf);
             // The text lines of the stand-in's PDF: the data sources, each followed by its rows.
             string texto = string.Join("\n", Regex.Matches(pdf, @"T\* \((.*)\) Tj").Cast<Match>().Select(m => Regex.Replace(m.Groups[1].Value, @"\\([()\\])", "$1")));
