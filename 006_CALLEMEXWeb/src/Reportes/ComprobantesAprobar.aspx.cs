@@ -28,7 +28,7 @@ namespace CALLEMEX.Web.Reportes
             Cargar();
         }
 
-        protected void gvComprobantes_RowCommand(object sender, GridViewCommandEventArgs e)
+        protected virtual void gvComprobantes_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             Recepcion recepcion = new Recepcion();
             if (e.CommandName == "Aprobar")
@@ -38,11 +38,15 @@ namespace CALLEMEX.Web.Reportes
             Cargar();
         }
 
-        private void Cargar()
+        protected void Cargar()
         {
-            gvComprobantes.DataSource = new Recepcion().RecepcionAprobarComprobantes_Consultar(((LoggedUser)Session["LoggedUser"]).Usuario, 0,
-                DateTime.Parse(txtFechaDesde.Text), DateTime.Parse(txtFechaHasta.Text), 0, "", 0, "");
+            gvComprobantes.DataSource = Consultar(((LoggedUser)Session["LoggedUser"]).Usuario, DateTime.Parse(txtFechaDesde.Text), DateTime.Parse(txtFechaHasta.Text));
             gvComprobantes.DataBind();
+        }
+
+        protected virtual object Consultar(string usuario, DateTime desde, DateTime hasta)
+        {
+            return new Recepcion().RecepcionAprobarComprobantes_Consultar(usuario, 0, desde, hasta, 0, "", 0, "");
         }
     }
 }

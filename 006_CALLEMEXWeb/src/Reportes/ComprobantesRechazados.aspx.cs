@@ -7,39 +7,18 @@ namespace CALLEMEX.Web.Reportes
     /// <summary>
     /// Rejected received vouchers, each restored to waiting for approval by its token.
     /// </summary>
-    public partial class ComprobantesRechazados : System.Web.UI.Page
+    public partial class ComprobantesRechazados : ComprobantesAprobar
     {
-        protected TextBox txtFechaDesde;
-        protected TextBox txtFechaHasta;
-        protected GridView gvComprobantes;
-
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            if (!IsPostBack)
-            {
-                txtFechaDesde.Text = DateTime.Today.AddMonths(-1).ToString("yyyy-MM-dd");
-                txtFechaHasta.Text = DateTime.Today.ToString("yyyy-MM-dd");
-                Cargar();
-            }
-        }
-
-        protected void btnBuscar_Click(object sender, EventArgs e)
-        {
-            Cargar();
-        }
-
-        protected void gvComprobantes_RowCommand(object sender, GridViewCommandEventArgs e)
+        protected override void gvComprobantes_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             if (e.CommandName == "Restaurar")
                 new Recepcion().RecepcionComprobante_Restaurar(e.CommandArgument.ToString());
             Cargar();
         }
 
-        private void Cargar()
+        protected override object Consultar(string usuario, DateTime desde, DateTime hasta)
         {
-            gvComprobantes.DataSource = new Recepcion().RecepcionRechazarComprobantes_Consultar(((LoggedUser)Session["LoggedUser"]).Usuario, 0,
-                DateTime.Parse(txtFechaDesde.Text), DateTime.Parse(txtFechaHasta.Text), 0, "", 0, "");
-            gvComprobantes.DataBind();
+            return new Recepcion().RecepcionRechazarComprobantes_Consultar(usuario, 0, desde, hasta, 0, "", 0, "");
         }
     }
 }
