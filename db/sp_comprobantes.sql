@@ -18,9 +18,14 @@ BEGIN
   DECLARE vPto VARCHAR(3) DEFAULT IF(IFNULL(PuntoEmision, '') = '', ExtractValue(XmlDatosGenerales, '//ptoEmi'), PuntoEmision);
   DECLARE vSec VARCHAR(9) DEFAULT IF(IFNULL(Secuencial, '') = '', ExtractValue(XmlDatosGenerales, '//secuencial'), Secuencial);
   DECLARE vFecha DATETIME;
-  DECLARE vTotal VARCHAR(30) DEFAULT IF(IFNULL(ValorTotal, 0) = 0, ExtractValue(XmlCabecera, '//importeTotal'), ValorTotal);
-  SET vFecha = COALESCE(STR_TO_DATE(Fecha, '%Y-%m-%d %H:%i:%s'), STR_TO_DATE(Fecha, '%Y-%m-%d'), STR_TO_DATE(Fecha, '%d/%m/%Y'),
-                        STR_TO_DATE(ExtractValue(XmlCabecera, '//fechaEmision'), '%d/%m/%Y'), NOW());
+  -- A note's total is its own element: <valorModificacion> (credit note), <valorTotal> (debit note).
+  DECLARE vTotal VARCHAR(30) DEFAULT IF(IFNULL(ValorTotal, 0) = 0, COALESCE(NULLIF(ExtractValue(XmlCabecera, '//importeTotal'), ''),
+    NULLIF(ExtractValue(XmlCabecera, '//valorModificacion'), ''), ExtractValue(XmlCabecera, '//valorTotal')), ValorTotal);
+  -- The format goes by the string's shape (yyyy-mm-dd [hh:mm:ss] or SRI's dd/mm/yyyy): a format that does not
+  -- match is an error in strict mode. An empty Fecha falls through to <fechaEmision>, then NOW().
+  SET vFecha = COALESCE(CASE WHEN Fecha REGEXP '^[0-9]{4}-' THEN STR_TO_DATE(Fecha, '%Y-%m-%d %H:%i:%s')
+                             WHEN Fecha REGEXP '^[0-9]{1,2}/' THEN STR_TO_DATE(Fecha, '%d/%m/%Y') END,
+                        STR_TO_DATE(NULLIF(ExtractValue(XmlCabecera, '//fechaEmision'), ''), '%d/%m/%Y'), NOW());
   SELECT c.IdCompania INTO vIdCompania FROM tblCompania c WHERE c.Ruc = vRuc AND c.Activo = 1 LIMIT 1;
   IF vIdCompania IS NULL THEN
     SELECT 1 AS Codigo, CONCAT('No existe una compañía activa con el RUC ', IFNULL(NULLIF(vRuc, ''), '(vacío)')) AS Mensaje, NULL AS IdComprobante;

@@ -50,7 +50,8 @@ END $$
 
 -- Pending vouchers (state 1) of each type with their unsigned SRI XML (offline schema), one row each:
 -- IdCompania INT, IdComprobante BIGINT, the document id BIGINT, ClaveAcceso, the XML; by company, so
--- ProcesoSRI looks up each company's signature once. IdComprobante 0 lists them all.
+-- ProcesoSRI looks up each company's signature once. IdComprobante 0 lists them all. The invoices' rows
+-- end with the error columns of spFacturasXML_Consultar_Result (none here).
 DROP PROCEDURE IF EXISTS spFacturasXML_Consultar $$
 CREATE PROCEDURE spFacturasXML_Consultar(IN Version INT, IN IdComprobante BIGINT)
 BEGIN
@@ -87,7 +88,9 @@ BEGIN
                      FROM tblFacturaDetalle d WHERE d.IdFactura = f.IdFactura AND d.Activo = 1), ''), '</detalles>',
            fnSriInfoAdicional((SELECT GROUP_CONCAT(CONCAT('<campoAdicional nombre="', fnSriTexto(a.Nombre), '">', fnSriTexto(a.Valor), '</campoAdicional>')
                      ORDER BY a.IdFacturaAdicional SEPARATOR '') FROM tblFacturaAdicional a WHERE a.IdFactura = f.IdFactura AND a.Activo = 1)),
-           '</factura>') AS FacturaXML
+           '</factura>') AS FacturaXML,
+         CAST(NULL AS INT) AS NumeroError, CAST(NULL AS INT) AS SeveridadError, CAST(NULL AS INT) AS EstadoErrorNumero,
+         CAST(NULL AS CHAR) AS NombreProcedimientoError, CAST(NULL AS INT) AS LineaError, CAST(NULL AS CHAR) AS MensajeError
     FROM tblComprobante c JOIN tblFactura f ON f.IdComprobante = c.IdComprobante
    WHERE c.IdTipoComprobante = 1 AND c.EstadoComprobante = 1 AND c.Activo = 1 AND c.ClaveAcceso IS NOT NULL
      AND (IFNULL(IdComprobante, 0) = 0 OR c.IdComprobante = IdComprobante)

@@ -966,8 +966,8 @@ namespace CALLEMEX.DLL
         public virtual ObjectResult<spLiquidacionComprasXML_Consultar_Result> spLiquidacionComprasXML_Consultar(Nullable<int> idVersion, Nullable<int> idComprobante)
         {
             var idVersionParameter = idVersion.HasValue ?
-                new ObjectParameter("IdVersion", idVersion) :
-                new ObjectParameter("IdVersion", typeof(int));
+                new ObjectParameter("Version", idVersion) :
+                new ObjectParameter("Version", typeof(int));
 
             var idComprobanteParameter = idComprobante.HasValue ?
                 new ObjectParameter("IdComprobante", idComprobante) :

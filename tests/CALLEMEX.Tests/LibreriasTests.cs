@@ -38,6 +38,12 @@ namespace CALLEMEX.Tests
             Assert.Equal(secuencial, BaseDatos.Ejecutar("SELECT Secuencial FROM tblComprobante WHERE IdComprobante = @id AND RazonSocialComprador = 'Juan Pérez'",
                 ("@id", long.Parse(respuesta.Identificador))));
 
+            // SRI's dd/mm/yyyy and a credit note's total; an empty date takes <fechaEmision>, with a debit note's total.
+            string Nota(int tipo, string fecha, string cabecera) => (string)BaseDatos.Ejecutar("SELECT CONCAT(DATE(Fecha), '|', ValorTotal) FROM tblComprobante WHERE IdComprobante = @id", ("@id", long.Parse(new ClsRecepcion().RecepcionComprobante("TOKEN-ERP", fecha, "1790011674001", 1, 1, tipo, "",
+                "<infoTributaria><estab>009</estab><ptoEmi>001</ptoEmi><secuencial>" + secuencial + "</secuencial></infoTributaria>", cabecera, "", "", "", "", "", "").Identificador)));
+            Assert.Equal("2026-11-15|11.50", Nota(2, "15/11/2026", "<infoNotaCredito><valorModificacion>11.50</valorModificacion></infoNotaCredito>"));
+            Assert.Equal("2025-04-03|5.75", Nota(3, "", "<infoNotaDebito><fechaEmision>03/04/2025</fechaEmision><valorTotal>5.75</valorTotal></infoNotaDebito>"));
+
             respuesta = new ClsRecepcion().RecepcionComprobante("TOKEN-ERP", "2024-05-02", "", 1, 1, 1, "", "<infoTributaria/>", "", "", "", "", "", "", "");
             Assert.Equal(1, respuesta.CodigoRespuesta);
             Assert.StartsWith("No existe una compañía activa con el RUC", respuesta.Mensaje);

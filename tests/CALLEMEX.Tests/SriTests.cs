@@ -163,6 +163,9 @@ namespace CALLEMEX.Tests
                 Assert.Equal(SriEntorno.Campo("ClaveAcceso", id), SriEntorno.Campo("NumeroAutorizacion", id));
                 Assert.Equal(DateTime.Today, ((DateTime)SriEntorno.Campo("FechaAutorizacion", id)).Date);
             }
+            // The data layer's look-ups of pending XML no longer list a signed voucher.
+            Assert.Empty(new CALLEMEX.DLL.Comprobantes().FacturaXML_Consultar(1, (int)entorno.Simple));
+            Assert.Empty(new CALLEMEX.DLL.Comprobantes().LiquidacionComprasXML_Consultar(1, (int)entorno.Simple));
         }
 
         [Fact]
