@@ -115,8 +115,8 @@ INSERT IGNORE INTO tblRol (Identificador, Nombre) VALUES
   ('USU_CREA', 'Crear Usuarios'),
   ('USU_MODI', 'Modificar Usuarios');
 INSERT IGNORE INTO tblPerfilRol (IdPerfil, IdRol, UsuarioCreacion) SELECT 1, r.IdRol, 'admin' FROM tblRol r;
-INSERT IGNORE INTO tblUsuario (IdUsuario, Cedula, Nombres, Apellidos, Email, Celular, Usuario, Clave, IdPerfil, IdCompania, UsuarioCreacion)
-VALUES (1, '1710034065', 'Administrador', 'CALLEMEX', 'admin@callemex.example', '0990000000', 'admin', SHA2('admin', 256), 1, 1, 'admin');
+INSERT IGNORE INTO tblUsuario (IdUsuario, Cedula, Nombres, Apellidos, Email, Celular, Usuario, Clave, IdPerfil, IdCompania, UrlImagen, UsuarioCreacion)
+VALUES (1, '1710034065', 'Administrador', 'CALLEMEX', 'admin@callemex.example', '0990000000', 'admin', SHA2('admin', 256), 1, 1, '', 'admin');
 
 INSERT IGNORE INTO tblTipoParametro (IdTipoParametro, Nombre) VALUES (1, 'General');
 -- Parameter 1: Valor1 = '1' lets every profile sign in; anything else keeps the site in maintenance.

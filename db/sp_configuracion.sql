@@ -255,14 +255,15 @@ BEGIN
    ORDER BY ct.IdCompania, ct.IdTipoComprobante;
 END $$
 
--- <CTCM><R IdTpCp ChkRd RdP RdD Act/>...</CTCM>: the checked types replace the company's set.
+-- <CTCM><R IdTpCp ChkRd RdP RdD Act/>...</CTCM>: the checked types replace the company's types 1-5, the
+-- ones the page offers; its Liquidación de compras (6) row stays as it was.
 DROP PROCEDURE IF EXISTS spCompaniasTipoComprobante_Crear $$
 CREATE PROCEDURE spCompaniasTipoComprobante_Crear(IN IdCompania INT, IN Datos LONGTEXT, IN Usuario VARCHAR(100), IN IP VARCHAR(100))
 BEGIN
   DECLARE i INT DEFAULT 1;
   DECLARE n INT DEFAULT ExtractValue(Datos, 'count(/CTCM/R)');
   UPDATE tblCompaniaTipoComprobante ct SET ct.Activo = 0, ct.FechaModificacion = NOW(), ct.UsuarioModificacion = Usuario
-   WHERE ct.IdCompania = IdCompania;
+   WHERE ct.IdCompania = IdCompania AND ct.IdTipoComprobante BETWEEN 1 AND 5;
   WHILE i <= n DO
     INSERT INTO tblCompaniaTipoComprobante (IdCompania, IdTipoComprobante, ChkRidePersonalizado, RidePersonalizado, RideDefault, Activo, UsuarioCreacion)
     VALUES (IdCompania, ExtractValue(Datos, CONCAT('/CTCM/R[', i, ']/@IdTpCp')), ExtractValue(Datos, CONCAT('/CTCM/R[', i, ']/@ChkRd')) = 'true',

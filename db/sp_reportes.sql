@@ -354,8 +354,8 @@ END $$
 
 -- Anexo transaccional (ATS) of a company and month: its issued invoices (18), credit notes (04) and debit
 -- notes (05) by client and type, with their bases by VAT rate code (0: 0 %, 6: no objeto, 7 exento,
--- others gravada), and the sales of each establishment (credit notes subtract). No row for a month
--- without such vouchers.
+-- others gravada) and, for invoices, each payment form of the group's invoices once, and the sales of each
+-- establishment (credit notes subtract). No row for a month without such vouchers.
 DROP PROCEDURE IF EXISTS spAnexoTransaccionalXML_Consultar $$
 CREATE PROCEDURE spAnexoTransaccionalXML_Consultar(IN IdCompania INT, IN Anio INT, IN Mes INT)
 BEGIN
@@ -388,8 +388,11 @@ BEGIN
                  '</tipoComprobante><tipoEmision>E</tipoEmision><numeroComprobantes>', v.Numero, '</numeroComprobantes><baseNoGraIva>', v.NoGravada,
                  '</baseNoGraIva><baseImponible>', v.Cero, '</baseImponible><baseImpGrav>', v.Gravada, '</baseImpGrav><montoIva>', v.Iva,
                  '</montoIva><montoIce>0.00</montoIce><valorRetIva>0.00</valorRetIva><valorRetRenta>0.00</valorRetRenta>',
-                 IF(v.IdTipoComprobante = 1, '<formasDePago><formaPago>01</formaPago></formasDePago>', ''), '</detalleVentas>') SEPARATOR '')
+                 IF(v.IdTipoComprobante = 1, IFNULL(CONCAT('<formasDePago>', (SELECT GROUP_CONCAT(DISTINCT CONCAT('<formaPago>', p.FormaPago, '</formaPago>')
+                   ORDER BY p.FormaPago SEPARATOR '') FROM tblFactura f JOIN tblFacturaPago p ON p.IdFactura = f.IdFactura AND p.Activo = 1
+                   WHERE FIND_IN_SET(f.IdComprobante, v.Comprobantes)), '</formasDePago>'), ''), ''), '</detalleVentas>') SEPARATOR '')
             FROM (SELECT t.TipoId, t.Identificacion, t.IdTipoComprobante, COUNT(DISTINCT t.IdComprobante) AS Numero,
+                         GROUP_CONCAT(DISTINCT t.IdComprobante) AS Comprobantes,
                          CAST(IFNULL(SUM(IF(t.CodigoPorcentaje IN (6, 7), t.BaseImponible, 0)), 0) AS DECIMAL(18,2)) AS NoGravada,
                          CAST(IFNULL(SUM(IF(t.CodigoPorcentaje = 0, t.BaseImponible, 0)), 0) AS DECIMAL(18,2)) AS Cero,
                          CAST(IFNULL(SUM(IF(t.CodigoPorcentaje NOT IN (0, 6, 7), t.BaseImponible, 0)), 0) AS DECIMAL(18,2)) AS Gravada,

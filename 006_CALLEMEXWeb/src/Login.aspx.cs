@@ -144,8 +144,7 @@ namespace CALLEMEX.Web
 
                         CALLEMEX.DLL.spLoginActualizarTokenPass_Result resultado1 = new CALLEMEX.DLL.spLoginActualizarTokenPass_Result();
                         resultado1 = oLoggedUser.LoginActualizarTokenPass_Consultar(Convert.ToInt32(idusuario.ToString()), passwordNuevo)[0];
-                        string host = Request.Url.Host;
-                        url = "https://" + host + "/ActPassword.aspx?Token=" + passwordNuevo;
+                        url = Request.Url.GetLeftPart(UriPartial.Authority) + "/ActPassword.aspx?Token=" + passwordNuevo;
                         string subject = "Recuperacion de Contraseña - Usuario:" + username.Text;
                         string mensaje = "";
                         mensaje = mensaje + "Estimado cliente:<br>" +

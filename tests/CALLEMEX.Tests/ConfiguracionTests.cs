@@ -201,9 +201,11 @@ namespace CALLEMEX.Tests
             XElement Tipo(int id, bool chk, string ride) => new XElement("R", new XAttribute("IdTpCp", id), new XAttribute("ChkRd", chk),
                 new XAttribute("RdP", ride), new XAttribute("RdD", "/rdlc/Rpt" + id + "SRI.rdlc"), new XAttribute("Act", true));
 
-            Assert.True(dll.CompaniaTipoComprobante_Registrar(cia, new XElement("CTCM", Tipo(1, true, "/rdlc/Propia.rdlc"), Tipo(4, false, "/rdlc/Guia.rdlc")).ToString()));
+            Assert.True(dll.CompaniaTipoComprobante_Registrar(cia, new XElement("CTCM", Tipo(1, true, "/rdlc/Propia.rdlc"), Tipo(4, false, "/rdlc/Guia.rdlc"), Tipo(6, false, "")).ToString()));
             Assert.True(dll.CompaniaTipoComprobante_Registrar(cia, new XElement("CTCM", Tipo(1, true, "/rdlc/Propia.rdlc")).ToString()));
-            var factura = dll.CompaniaTipoComprobante_Consultar(0, cia).Single();
+            // The page sends types 1-5 only: the Liquidación de compras (6) row stays active.
+            Assert.Equal(new[] { 1, 6 }, dll.CompaniaTipoComprobante_Consultar(0, cia).Select(t => t.IdTipoComprobante));
+            var factura = dll.CompaniaTipoComprobante_Consultar(1, cia).Single();
             Assert.Equal((1, true, "/rdlc/Propia.rdlc", "/rdlc/Rpt1SRI.rdlc"), (factura.IdTipoComprobante, factura.ChkRidePersonalizado, factura.RidePersonalizado, factura.RideDefault));
 
             Assert.True(dll.LogoCredenciales_Actualizar(cia, "~/Images/Companias/logo.png"));

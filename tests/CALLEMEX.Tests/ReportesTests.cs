@@ -116,12 +116,14 @@ namespace CALLEMEX.Tests
         {
             Ingresar();
             string documento = Facturar("Cliente ATS");
+            BaseDatos.Ejecutar("INSERT INTO tblFacturaPago (IdFactura, FormaPago, Total) SELECT f.IdFactura, '20', 1 FROM tblFactura f WHERE f.IdentificacionComprador = @d", ("@d", documento));
 
             var ats = XElement.Parse(new Comprobantes().AnexoTransaccionalXML_Consultar(1, DateTime.Today.Year, DateTime.Today.Month).ATS);
             Assert.Equal("1790011674001", (string)ats.Element("IdInformante"));
             Assert.Equal(DateTime.Today.ToString("MM"), (string)ats.Element("Mes"));
             var venta = ats.Element("ventas").Elements("detalleVentas").Single(v => (string)v.Element("idCliente") == documento);
             Assert.Equal(new[] { "18", "1", "100.00", "15.00" }, new[] { "tipoComprobante", "numeroComprobantes", "baseImpGrav", "montoIva" }.Select(n => (string)venta.Element(n)));
+            Assert.Equal(new[] { "01", "20" }, venta.Element("formasDePago").Elements("formaPago").Select(f => (string)f));
 
             Assert.Throws<Exception>(() => new Comprobantes().AnexoTransaccionalXML_Consultar(1, 1999, 12));
         }

@@ -14,6 +14,7 @@ namespace CALLEMEX.Tests
             Assert.Equal("OK", usuario.Login("admin", "admin"));
             Assert.Equal(1, usuario.IdUsuario);
             Assert.Equal("Administrador", usuario.Perfil);
+            Assert.Equal("", usuario.UrlImagen);
             Assert.False(string.IsNullOrEmpty(usuario.Token));
 
             Assert.Equal("Las credenciales no son correctas", new LoggedUser().Login("admin", "otra"));

@@ -216,7 +216,7 @@ namespace CALLEMEX.Web.Administracion
                             + "Se le ha asignado una contraseña temporal para el acceso al sistema.<br>"
                             + "<b>Usuario:</b> " + txtUser.Text.ToString() + "<br>"
                             + "<b>Contraseña:</b><font size='4'>" + txtPassword.Text.ToString() + "</font><br><br><br>"
-                            + "<b>Url del Sistema:</b><a href='http://localhost:52886/Login.aspx?ID=" + txtUser.Text.ToString() + "'>eFes-Cambio de Contraseña</a><br><br>"
+                            + "<b>Url del Sistema:</b><a href='" + Request.Url.GetLeftPart(UriPartial.Authority) + "/Login.aspx?ID=" + txtUser.Text.ToString() + "'>eFes-Cambio de Contraseña</a><br><br>"
                             + " * Este correo fue generado automaticamente. Por favor no responder al mismo.<br>"
                             + "OBMETEC.";
                         mail.Enviar(txtCorreo.Text.ToString(), "Notificación de nueva contraseña", MessageBodyTemplateToApply);
