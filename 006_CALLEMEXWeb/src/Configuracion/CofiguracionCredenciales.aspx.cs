@@ -150,6 +150,7 @@ namespace CALLEMEX.Web.Configuracion
                         Session["NConfiguracionCredenciales_id"] = Resultado.FirstOrDefault().IDCOMPANIACREDENCIAL;
                         if (Resultado.FirstOrDefault().IDCOMPANIACREDENCIAL > 0)
                         {
+                            this.ViewState["NConfiguracionCredenciales_id"] = Resultado.FirstOrDefault().IDCOMPANIACREDENCIAL;
                             ScriptManager.RegisterStartupScript(Page, this.GetType(), "myFunction", "ModalMensajeNS('Datos guardados Exitosamente','');", true);
                         }
                         else
