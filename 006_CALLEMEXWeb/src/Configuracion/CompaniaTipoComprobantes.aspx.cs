@@ -577,7 +577,7 @@ namespace CALLEMEX.Web.Configuracion
                     }
 
                     //Renombramos el archivo que se va a guardar y obtenemos la información del archivo seleccionado
-                    string nombreArchivo = System.IO.Path.GetFileNameWithoutExtension(FirmaElectronica.FileName) + "_" + System.DateTime.Now.ToString() + System.IO.Path.GetExtension(FirmaElectronica.FileName);
+                    string nombreArchivo = System.IO.Path.GetFileNameWithoutExtension(FirmaElectronica.FileName) + "_" + System.DateTime.Now.ToString() + "_" + Guid.NewGuid().ToString("N") + System.IO.Path.GetExtension(FirmaElectronica.FileName);
                     nombreArchivo = nombreArchivo.Replace(" ", "_");
                     nombreArchivo = nombreArchivo.Replace(":", "");
                     nombreArchivo = nombreArchivo.Replace("/", "_");
