@@ -92,6 +92,7 @@ INSERT IGNORE INTO tblRol (Identificador, Nombre) VALUES
   ('IMP_CREA', 'Crear Impuestos'),
   ('IMP_MODI', 'Modificar Impuestos'),
   ('NOT_BLOQ', 'Activar/Inactivar Notificaciones'),
+  ('NOT_CONS', 'Consultar Notificaciones'),
   ('NOT_CREA', 'Crear Notificaciones'),
   ('NOT_MODI', 'Modificar Notificaciones'),
   ('PRF_CONS', 'Consultar Perfiles'),

@@ -21,9 +21,9 @@ namespace CALLEMEX.Web.Configuracion
             }
             else
             {
-                // Viewing is gated by the BAN_CONS role, while the actions below use the NOT_
+                // Viewing is gated by the NOT_CONS role, and the actions below use the other NOT_
                 // roles.
-                if (!CALLEMEX.Web.Funciones.Funciones.ExisteRol("BAN_CONS"))
+                if (!CALLEMEX.Web.Funciones.Funciones.ExisteRol("NOT_CONS"))
                 {
                     Response.Redirect("../ErrorPermisos.aspx");
                 }
