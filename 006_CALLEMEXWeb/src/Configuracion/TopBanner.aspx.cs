@@ -22,7 +22,7 @@ namespace CALLEMEX.Web.Configuracion
                 lkNuevo.Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("BAN_CREA");
 
                 gvBanner.Columns[2].Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("BAN_MODI");
-                gvBanner.Columns[3].Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("BAN_BLOQ");
+                gvBanner.Columns[4].Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("BAN_BLOQ");
             }
             else
             {
