@@ -11,7 +11,7 @@ namespace MySqlConnector.EntityFramework
 {
     /// <summary>
     /// Writes MariaDB SQL for the command trees Entity Framework hands the provider: store
-    /// procedure calls, queries (scan, filter, project, sort, skip, limit, group by) and
+    /// procedure calls, queries (scan, collection of constants, filter, project, sort, skip, limit, group by) and
     /// insert/update/delete. Anything else throws NotSupportedException naming the expression kind.
     /// </summary>
     internal sealed class MySqlSqlGenerator
@@ -130,6 +130,11 @@ namespace MySqlConnector.EntityFramework
                         From = (set.DefiningQuery != null ? "(" + set.DefiningQuery + ")" : TableName(set)) + " AS " + Quote(alias),
                         Row = c => Quote(alias) + "." + Quote(c),
                     };
+                case DbNewInstanceExpression rows when rows.ResultType.EdmType is CollectionType:
+                    // A collection of constants, such as the single row a filter that is always false stands on.
+                    alias = NewAlias(alias);
+                    return new Select { From = "(" + string.Join(" UNION ALL ", rows.Arguments.Select(a => "SELECT " + Scalar(a) + " AS X")) + ") AS " + Quote(alias),
+                        Row = c => Quote(alias) + "." + Quote(c) };
                 case DbFilterExpression filter:
                     var s = Bind(filter.Input, x => x.GroupBy == null && x.Limit == null && x.Offset == null);
                     string predicate = Scalar(filter.Predicate);

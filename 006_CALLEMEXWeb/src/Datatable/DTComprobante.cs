@@ -174,13 +174,14 @@ namespace CALLEMEX.Web.Datatable
 
             if (rucCompaniaValue != "")
             {
-                // If no company has this tax ID, the array is empty and no company filter is
-                // added.
+                // If no company has this tax ID, the array is empty and no receipt matches.
                 int[] idCompaniaArray = db.tblCompania.Where(tbl => tbl.Ruc != null && tbl.Ruc == rucCompaniaValue).Select(tbl => tbl.IdCompania).ToArray();
+                var companiaPredicate = PredicateBuilder.New<tblComprobante>(false);
                 foreach (int idCompania in idCompaniaArray)
                 {
-                    predicate = predicate.And(tbl => tbl.IdCompania.HasValue && tbl.IdCompania == idCompania);
+                    companiaPredicate = companiaPredicate.Or(tbl => tbl.IdCompania.HasValue && tbl.IdCompania == idCompania);
                 }
+                predicate = predicate.And(companiaPredicate);
             }
 
             // A user company of 0 or less adds no company restriction. Any positive value limits
