@@ -134,11 +134,8 @@ namespace CALLEMEX.Web.Datatable
 
             if (rucCompania != "") {
                 var iCia = db.tblCompania.Where(tbl => tbl.Ruc != null && tbl.Activo == true && tbl.Ruc == rucCompania).Select(tbl => tbl.IdCompania).ToArray();
-                // Each matching company adds an AND clause, so two active companies sharing the
-                // RUC match no rows, and none found adds no filter.
-                foreach (var idCompania in iCia) {
-                    predicate = predicate.And(tbl => tbl.IdCompania.HasValue && tbl.IdCompania == idCompania);
-                }
+                // Rows of any active company with that RUC match; if none is found, no row matches.
+                predicate = predicate.And(tbl => tbl.IdCompania.HasValue && iCia.Contains(tbl.IdCompania.Value));
                 
             }
 
