@@ -162,6 +162,10 @@ namespace CALLEMEX.Web.Funciones
             }
 
             cedula = cedula.Replace("-", "");
+            if (cedula.Length < lonVal)
+            {
+                return false;
+            }
             char[] cedulaChars = cedula.ToCharArray(0, 9);
             if ((Convert.ToInt16(cedulaChars[2].ToString()) <= 6 || Convert.ToInt16(cedulaChars[2].ToString()) == 9) 
               && Convert.ToInt16(cedula.Substring(0, 2)) <= numeroProvincia)
