@@ -16,7 +16,7 @@ namespace CALLEMEX.Web.Funciones
             StringBuilder Password = new StringBuilder();
             using (RandomNumberGenerator RanNum = new RNGCryptoServiceProvider())
             {
-                for (int x = 1; x < Longitud; x++)
+                for (int x = 0; x < Longitud; x++)
                 {
                     int r = Funciones.NumeroAleatorio(RanNum, strChars.Length);
                     Password.Append(strChars.Substring(r, 1));
