@@ -109,7 +109,7 @@ namespace CALLEMEX.Web.Reportes
                         string nombre = "ATS" + cboAnio.SelectedItem + cboMes.SelectedItem + ".xml";
 
                         //Convertir el XML a un Arreglo de Bits
-                        byte[] xmlBits = System.Text.Encoding.ASCII.GetBytes(doc.InnerXml);
+                        byte[] xmlBits = System.Text.Encoding.UTF8.GetBytes(doc.InnerXml);
                         // Download the XML file to the client computer
                         Response.Clear();
                         // The name is built from the selected items' display text, so it reads
