@@ -35,7 +35,7 @@ namespace CALLEMEX.Web
 
             this.SwitchUrl = GetRouteUrl(RouteName, new { view = this.AlternateView, decision = true });
             // The current URL is encoded so its own query string stays a single ReturnUrl value.
-            this.SwitchUrl = this.SwitchUrl + "?ReturnUrl=" + HttpUtility.UrlEncode(Request.RawUrl);
+            this.SwitchUrl = this.SwitchUrl + (this.SwitchUrl.Contains("?") ? "&" : "?") + "ReturnUrl=" + HttpUtility.UrlEncode(Request.RawUrl);
         }
     }
 }
