@@ -37,10 +37,10 @@ namespace CALLEMEX.Web.Configuracion
 
                 // Opciones
                 lkNuevo.Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("NOT_CREA");
-                // Column 2 holds the edit action and column 3 the activate switch, so hiding them
-                // removes those actions for users without the role.
+                // Column 2 holds the edit action and column 4 the lock, so hiding them removes
+                // those actions for users without the role.
                 gvNotificaciones.Columns[2].Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("NOT_MODI");
-                gvNotificaciones.Columns[3].Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("NOT_BLOQ");
+                gvNotificaciones.Columns[4].Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("NOT_BLOQ");
             }
             else
             {
