@@ -59,7 +59,7 @@ namespace CALLEMEX.Web.Funciones
 
             using (RandomNumberGenerator RanNum = new RNGCryptoServiceProvider())
             {
-                for (int x = 0; x <= longitud; x++)
+                for (int x = 0; x < longitud; x++)
                 {
                     int r = NumeroAleatorio(RanNum, strChars.Length);
                     Password.Append(strChars.Substring(r, 1));
