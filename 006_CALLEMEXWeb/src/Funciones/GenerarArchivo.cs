@@ -82,7 +82,7 @@ namespace CALLEMEX.Web.Funciones
             }
 
             //Convierto en bytes el archivo XML
-            return bytesXML = System.Text.Encoding.ASCII.GetBytes(xmlDocument.InnerXml);
+            return bytesXML = System.Text.Encoding.UTF8.GetBytes(xmlDocument.InnerXml);
         }
 
         /// <summary>
