@@ -33,6 +33,8 @@ namespace CALLEMEX.Tests
                     VALUES (@tipo, @fecha, 1, '001', '001', @secuencial, @cliente, '1710034065', 'cliente@prueba.example', 10.50, @token)",
                     ("@tipo", tipo), ("@fecha", new DateTime(2001, cliente == "Fuera de rango" ? 2 : 1, dia, 10, 0, 0)),
                     ("@secuencial", dia.ToString("D9")), ("@cliente", cliente), ("@token", "T" + dia));
+            BaseDatos.Ejecutar(@"DELETE FROM tblRecepcionComprobante WHERE Fecha BETWEEN '2001-01-01' AND '2001-02-28';
+                INSERT INTO tblRecepcionComprobante (IdTipoComprobante, Fecha, IdCompania, TokenComprobante) VALUES (1, '2001-01-05', 1, 'TR5')");
             var usuario = new LoggedUser();
             Contexto.Crear();
             Assert.Equal("OK", usuario.Login("admin", "admin"));
@@ -52,6 +54,14 @@ namespace CALLEMEX.Tests
             Assert.Equal(2, respuesta.recordsTotal);
             Assert.Equal(1, respuesta.recordsFiltered);
             Assert.Equal("Cliente Prueba A", ((IDictionary<string, object>)((List<object>)respuesta.data).Single())["RazonSocial"]);
+
+            foreach (var (ruc, emitidos, recibidos) in new[] { ("1790011674001", 2, 1), ("9999999999001", 0, 0) })
+            {
+                var pedido = Pedido("", 1);
+                pedido.custom.Add(new DTCustom { key = "RucCompania", value = ruc });
+                Assert.Equal(emitidos, new DTComprobante(ref db).GetDTResponse(pedido).recordsFiltered);
+                Assert.Equal(recibidos, new DTRecepcionComprobante(ref db).GetDTResponse(pedido).recordsFiltered);
+            }
         }
     }
 }

@@ -50,6 +50,7 @@ namespace CALLEMEX.Tests
             var usuario = new LoggedUser();
             Assert.Equal(1, usuario.LoginRecuperarPass_Consultar("admin")[0].IdUsuario);
             string token = Funciones.GeneraPassword(45);
+            Assert.Equal(45, token.Length);
             Assert.Equal("1", usuario.LoginActualizarTokenPass_Consultar(1, token)[0].RESPUESTA);
             Assert.Equal("admin", usuario.LoginTokenPassword_Consultar(token).Single().Usuario);
             try
