@@ -122,7 +122,8 @@ namespace CALLEMEX.FESyncDLL
         /// Signs each pending voucher of the requested type, with 0 meaning all types, and sends it
         /// to the reception service. Each outcome is recorded through spComprobantes_Actualizar:
         /// Opcion 1 for the signed XML, 2 for received, 4 for a service message. Returns
-        /// Advertencia only when signing produced an empty result for at least one voucher.
+        /// Error when the run stopped on an exception, and Advertencia when signing produced an
+        /// empty result for at least one voucher.
         /// </summary>
         public Resultados RecepcionComprobantes(int _idTipoComprobante = 0, int _idComprobante = 0)
         {
@@ -470,8 +471,6 @@ namespace CALLEMEX.FESyncDLL
                     detalleError = error.InnerException.Message;
                 }
 
-                // This Error result is built here, but the errores check below assigns respuesta
-                // again. The value returned depends only on errores.
                 respuesta = new Resultados(EEstado.Error,
                            "Ha ocurrido un error en la sincronización de entidades: " + Environment.NewLine +
                            "Mensaje: " + error.Message + Environment.NewLine +
@@ -479,13 +478,13 @@ namespace CALLEMEX.FESyncDLL
                            "StackTrace: " + error.StackTrace);
             }
 
-            // errores counts only empty signing results, so this chooses between Satisfactorio and
-            // Advertencia from that count.
-            if (errores == 0)
+            // An Error result from the catch stands; otherwise errores, which counts only empty
+            // signing results, chooses between Satisfactorio and Advertencia.
+            if (respuesta == null && errores == 0)
             {
                 respuesta = new Resultados(EEstado.Satisfactorio, "Ejecución satisfactoria de la sincronización: " + Environment.NewLine + mensaje);
             }
-            else
+            else if (respuesta == null)
             {
                 respuesta = new Resultados(EEstado.Advertencia, "Ejecución con novedades de la sincronización: " + Environment.NewLine + mensaje);
             }
@@ -642,11 +641,11 @@ namespace CALLEMEX.FESyncDLL
                            "StackTrace: " + error.StackTrace);
             }
 
-            if (errores == 0)
+            if (respuesta == null && errores == 0)
             {
                 respuesta = new Resultados(EEstado.Satisfactorio, "Ejecución satisfactoria de la sincronización: " + Environment.NewLine + mensaje);
             }
-            else
+            else if (respuesta == null)
             {
                 respuesta = new Resultados(EEstado.Advertencia, "Ejecución con novedades de la sincronización: " + Environment.NewLine + mensaje);
             }
@@ -1329,12 +1328,12 @@ namespace CALLEMEX.FESyncDLL
             }
 
             // errores is never incremented in the authorization methods. The returned state is
-            // Satisfactorio even when the catch above built an Error result.
-            if (errores == 0)
+            // Satisfactorio unless the catch above built an Error result.
+            if (respuesta == null && errores == 0)
             {
                 respuesta = new Resultados(EEstado.Satisfactorio, "Ejecución satisfactoria de la sincronización: " + Environment.NewLine + mensaje);
             }
-            else
+            else if (respuesta == null)
             {
                 respuesta = new Resultados(EEstado.Advertencia, "Ejecución con novedades de la sincronización: " + Environment.NewLine + mensaje);
             }
@@ -1507,11 +1506,11 @@ namespace CALLEMEX.FESyncDLL
                            "StackTrace: " + error.StackTrace);
             }
 
-            if (errores == 0)
+            if (respuesta == null && errores == 0)
             {
                 respuesta = new Resultados(EEstado.Satisfactorio, "Ejecución satisfactoria de la sincronización: " + Environment.NewLine + mensaje);
             }
-            else
+            else if (respuesta == null)
             {
                 respuesta = new Resultados(EEstado.Advertencia, "Ejecución con novedades de la sincronización: " + Environment.NewLine + mensaje);
             }
@@ -1696,11 +1695,11 @@ namespace CALLEMEX.FESyncDLL
                            "StackTrace: " + error.StackTrace);
             }
 
-            if (errores == 0)
+            if (respuesta == null && errores == 0)
             {
                 respuesta = new Resultados(EEstado.Satisfactorio, "Ejecución satisfactoria de la sincronización: " + Environment.NewLine + mensaje);
             }
-            else
+            else if (respuesta == null)
             {
                 respuesta = new Resultados(EEstado.Advertencia, "Ejecución con novedades de la sincronización: " + Environment.NewLine + mensaje);
             }
@@ -1901,11 +1900,11 @@ namespace CALLEMEX.FESyncDLL
                            "StackTrace: " + error.StackTrace);
             }
 
-            if (errores == 0)
+            if (respuesta == null && errores == 0)
             {
                 respuesta = new Resultados(EEstado.Satisfactorio, "Ejecución satisfactoria de la sincronización: " + Environment.NewLine + mensaje);
             }
-            else
+            else if (respuesta == null)
             {
                 respuesta = new Resultados(EEstado.Advertencia, "Ejecución con novedades de la sincronización: " + Environment.NewLine + mensaje);
             }
@@ -2094,11 +2093,11 @@ namespace CALLEMEX.FESyncDLL
                            "StackTrace: " + error.StackTrace);
             }
 
-            if (errores == 0)
+            if (respuesta == null && errores == 0)
             {
                 respuesta = new Resultados(EEstado.Satisfactorio, "Ejecución satisfactoria de la sincronización: " + Environment.NewLine + mensaje);
             }
-            else
+            else if (respuesta == null)
             {
                 respuesta = new Resultados(EEstado.Advertencia, "Ejecución con novedades de la sincronización: " + Environment.NewLine + mensaje);
             }
@@ -2270,11 +2269,11 @@ namespace CALLEMEX.FESyncDLL
                            "StackTrace: " + error.StackTrace);
             }
 
-            if (errores == 0)
+            if (respuesta == null && errores == 0)
             {
                 respuesta = new Resultados(EEstado.Satisfactorio, "Ejecución satisfactoria de la sincronización: " + Environment.NewLine + mensaje);
             }
-            else
+            else if (respuesta == null)
             {
                 respuesta = new Resultados(EEstado.Advertencia, "Ejecución con novedades de la sincronización: " + Environment.NewLine + mensaje);
             }

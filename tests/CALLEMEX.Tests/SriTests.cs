@@ -113,7 +113,7 @@ namespace CALLEMEX.Tests
             return p;
         }
 
-        private static int PuertoLibre()
+        public static int PuertoLibre()
         {
             var l = new TcpListener(System.Net.IPAddress.Loopback, 0);
             l.Start();
@@ -200,6 +200,15 @@ namespace CALLEMEX.Tests
         {
             Assert.Contains("Distribuir: Satisfactorio", entorno.Salida);
             Assert.True(int.Parse(Regex.Match(entorno.Salida, @"Cantidad: (\d+) Factura: Pendiente").Groups[1].Value) >= 3, entorno.Salida);
+        }
+
+        [Fact]
+        public void Pasos_SinBaseDeDatosDevuelvenError()
+        {
+            var proceso = new CALLEMEX.FESyncDLL.ProcesoSRI { connectionString = "Server=127.0.0.1;Port=" + SriEntorno.PuertoLibre() + ";Database=FacturacionElectronica;User Id=callemex;Password=callemex;" };
+            foreach (var paso in new Func<CALLEMEX.FESyncDLL.Resultados>[] { () => proceso.RecepcionComprobantes(), () => proceso.EnvioComprobantes(), () => proceso.AutorizacionFacturas(),
+                () => proceso.AutorizacionNotasCredito(), () => proceso.AutorizacionNotasDebito(), () => proceso.AutorizacionGuiasRemision(), () => proceso.AutorizacionRetenciones(), () => proceso.AutorizacionLiquidacionesCompra() })
+                Assert.Equal(CALLEMEX.FESyncDLL.EEstado.Error, paso().Estado);
         }
 
         [Fact]
