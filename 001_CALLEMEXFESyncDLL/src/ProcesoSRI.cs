@@ -85,6 +85,7 @@ namespace CALLEMEX.FESyncDLL
                 }
 
                 dataReader.Close();
+                conexion.Close();
             }
             catch (Exception error)
             {
@@ -452,6 +453,7 @@ namespace CALLEMEX.FESyncDLL
                                 {
                                     mensaje = mensaje + "-- -     Ocurrio un problema al firmar documento: " + (ex.InnerException != null ? ex.InnerException.ToString() : ex.Message) + Environment.NewLine;
                                 }
+                                conexionCia.Close();
                             }
                         }
 
@@ -461,6 +463,8 @@ namespace CALLEMEX.FESyncDLL
                 }
 
                 dataReader.Close();
+                conexion.Close();
+                conexionFirma.Close();
             }
             catch (Exception error)
             {
@@ -621,9 +625,10 @@ namespace CALLEMEX.FESyncDLL
                     mensaje = mensaje + "---NO EXISTEN REGISTROS PARA ENVIO DE CORREO--- " + Environment.NewLine;
                 }
 
-                // The reader is closed only on the success path. An exception inside the loop
-                // leaves the reader and conexion open.
+                // The reader and conexion are closed only on the success path. An exception inside
+                // the loop leaves them open.
                 dataReader.Close();
+                conexion.Close();
             }
             catch (Exception error)
             {
@@ -708,6 +713,7 @@ namespace CALLEMEX.FESyncDLL
                         commandUpdate.Connection = conexion;
                         commandUpdate.ExecuteNonQuery();
                         commandUpdate.Parameters.Clear();
+                        conexion.Close();
 
 
                         return null;
@@ -731,6 +737,7 @@ namespace CALLEMEX.FESyncDLL
                         commandUpdate.Connection = conexion;
                         commandUpdate.ExecuteNonQuery();
                         commandUpdate.Parameters.Clear();
+                        conexion.Close();
 
 
                         return null;
@@ -790,6 +797,7 @@ namespace CALLEMEX.FESyncDLL
                         commandUpdate.Connection = conexion;
                         commandUpdate.ExecuteNonQuery();
                         commandUpdate.Parameters.Clear();
+                        conexion.Close();
 
 
                         System.Console.WriteLine("-- RESPUESTA SRI: FIN DE UPDATE AUTORIZADO");
@@ -815,6 +823,7 @@ namespace CALLEMEX.FESyncDLL
                         commandUpdate.Connection = conexion;
                         commandUpdate.ExecuteNonQuery();
                         commandUpdate.Parameters.Clear();
+                        conexion.Close();
 
 
                         return null;
@@ -845,6 +854,7 @@ namespace CALLEMEX.FESyncDLL
                     commandUpdate.Connection = conexion;
                     commandUpdate.ExecuteNonQuery();
                     commandUpdate.Parameters.Clear();
+                    conexion.Close();
 
                     return null;
                 }
@@ -864,6 +874,7 @@ namespace CALLEMEX.FESyncDLL
                     commandUpdate.Connection = conexion;
                     commandUpdate.ExecuteNonQuery();
                     commandUpdate.Parameters.Clear();
+                    conexion.Close();
 
                 }
 
@@ -1006,6 +1017,7 @@ namespace CALLEMEX.FESyncDLL
                                         commandUpdate.Connection = conexionCia;
                                         commandUpdate.ExecuteNonQuery();
                                         commandUpdate.Parameters.Clear();
+                                        conexionCia.Close();
 
                                     }
                                     else if (_datosRecepcion.autorizaciones[0].estado == "RECHAZADO")
@@ -1026,6 +1038,7 @@ namespace CALLEMEX.FESyncDLL
                                         commandUpdate.Connection = conexionCia;
                                         commandUpdate.ExecuteNonQuery();
                                         commandUpdate.Parameters.Clear();
+                                        conexionCia.Close();
 
                                     }
                                     else if (_datosRecepcion.autorizaciones[0].estado == "AUTORIZADO")
@@ -1074,6 +1087,7 @@ namespace CALLEMEX.FESyncDLL
                                         commandUpdate.Connection = conexionCia;
                                         commandUpdate.ExecuteNonQuery();
                                         commandUpdate.Parameters.Clear();
+                                        conexionCia.Close();
                                         System.Console.WriteLine("-- RESPUESTA SRI: FIN DE UPDATE AUTORIZADO");
                                     }
                                     else
@@ -1095,6 +1109,7 @@ namespace CALLEMEX.FESyncDLL
                                         commandUpdate.Connection = conexionCia;
                                         commandUpdate.ExecuteNonQuery();
                                         commandUpdate.Parameters.Clear();
+                                        conexionCia.Close();
 
                                     }
                                 }
@@ -1116,6 +1131,7 @@ namespace CALLEMEX.FESyncDLL
                                     commandUpdate.Connection = conexionCia;
                                     commandUpdate.ExecuteNonQuery();
                                     commandUpdate.Parameters.Clear();
+                                    conexionCia.Close();
 
                                 }
                                 else
@@ -1134,6 +1150,7 @@ namespace CALLEMEX.FESyncDLL
                                     commandUpdate.Connection = conexionCia;
                                     commandUpdate.ExecuteNonQuery();
                                     commandUpdate.Parameters.Clear();
+                                    conexionCia.Close();
 
                                 }
 
@@ -1142,6 +1159,7 @@ namespace CALLEMEX.FESyncDLL
                         }
 
                     }
+                    conexion.Close();
                 }
                 else
                 {
@@ -1177,6 +1195,7 @@ namespace CALLEMEX.FESyncDLL
                                 commandUpdate.Connection = conexionCia;
                                 commandUpdate.ExecuteNonQuery();
                                 commandUpdate.Parameters.Clear();
+                                conexionCia.Close();
 
                             }
                             else if (_datosRecepcion.autorizaciones[0].estado == "RECHAZADO")
@@ -1197,6 +1216,7 @@ namespace CALLEMEX.FESyncDLL
                                 commandUpdate.Connection = conexionCia;
                                 commandUpdate.ExecuteNonQuery();
                                 commandUpdate.Parameters.Clear();
+                                conexionCia.Close();
 
                             }
                             else if (_datosRecepcion.autorizaciones[0].estado == "AUTORIZADO")
@@ -1245,6 +1265,7 @@ namespace CALLEMEX.FESyncDLL
                                 commandUpdate.Connection = conexionCia;
                                 commandUpdate.ExecuteNonQuery();
                                 commandUpdate.Parameters.Clear();
+                                conexionCia.Close();
                                 System.Console.WriteLine("-- RESPUESTA SRI: FIN DE UPDATE AUTORIZADO");
                             }
                             else
@@ -1266,6 +1287,7 @@ namespace CALLEMEX.FESyncDLL
                                 commandUpdate.Connection = conexionCia;
                                 commandUpdate.ExecuteNonQuery();
                                 commandUpdate.Parameters.Clear();
+                                conexionCia.Close();
 
                             }
                         }
@@ -1287,6 +1309,7 @@ namespace CALLEMEX.FESyncDLL
                             commandUpdate.Connection = conexionCia;
                             commandUpdate.ExecuteNonQuery();
                             commandUpdate.Parameters.Clear();
+                            conexionCia.Close();
 
                         }
                         else
@@ -1305,6 +1328,7 @@ namespace CALLEMEX.FESyncDLL
                             commandUpdate.Connection = conexionCia;
                             commandUpdate.ExecuteNonQuery();
                             commandUpdate.Parameters.Clear();
+                            conexionCia.Close();
 
                         }
 
@@ -1449,6 +1473,7 @@ namespace CALLEMEX.FESyncDLL
                                     commandUpdate.Connection = conexionCia;
                                     commandUpdate.ExecuteNonQuery();
                                     commandUpdate.Parameters.Clear();
+                                    conexionCia.Close();
                                     System.Console.WriteLine("-- RESPUESTA SRI: FIN DE UPDATE AUTORIZADO");
                                 }
                                 else
@@ -1477,6 +1502,7 @@ namespace CALLEMEX.FESyncDLL
                                 commandUpdate.Connection = conexionCia;
                                 commandUpdate.ExecuteNonQuery();
                                 commandUpdate.Parameters.Clear();
+                                conexionCia.Close();
 
                             }
                             else
@@ -1489,6 +1515,7 @@ namespace CALLEMEX.FESyncDLL
                         }
                     }
                 }
+                conexion.Close();
             }
             catch (Exception error)
             {
@@ -1628,6 +1655,7 @@ namespace CALLEMEX.FESyncDLL
                                     commandUpdate.Connection = conexionCia;
                                     commandUpdate.ExecuteNonQuery();
                                     commandUpdate.Parameters.Clear();
+                                    conexionCia.Close();
 
 
                                     System.Console.WriteLine("-- RESPUESTA SRI: FIN DE UPDATE AUTORIZADO");
@@ -1661,8 +1689,8 @@ namespace CALLEMEX.FESyncDLL
                                 commandUpdate.ExecuteNonQuery();
                                 commandUpdate.Parameters.Clear();
 
-                                // The per-row connection is closed after the Opcion 5 update. In
-                                // this method, the AUTORIZADO branch leaves its connection open.
+                                // The per-row connection is closed after the Opcion 5 update, as
+                                // the AUTORIZADO branch closes its own.
                                 if (conexionCia != null && conexionCia.State == ConnectionState.Open)
                                 {
                                     conexionCia.Close();
@@ -1677,6 +1705,7 @@ namespace CALLEMEX.FESyncDLL
 
                     }
                 }
+                conexion.Close();
 
             }
             catch (Exception error)
@@ -2213,6 +2242,7 @@ namespace CALLEMEX.FESyncDLL
                                     commandUpdate.Connection = conexionCia;
                                     commandUpdate.ExecuteNonQuery();
                                     commandUpdate.Parameters.Clear();
+                                    conexionCia.Close();
                                     System.Console.WriteLine("-- RESPUESTA SRI: FIN DE UPDATE AUTORIZADO");
                                 }
                                 else
@@ -2241,6 +2271,7 @@ namespace CALLEMEX.FESyncDLL
                                 commandUpdate.Connection = conexionCia;
                                 commandUpdate.ExecuteNonQuery();
                                 commandUpdate.Parameters.Clear();
+                                conexionCia.Close();
 
                             }
                             else
@@ -2252,6 +2283,7 @@ namespace CALLEMEX.FESyncDLL
 
                     }
                 }
+                conexion.Close();
             }
             catch (Exception error)
             {

@@ -19,7 +19,8 @@ namespace CALLEMEX.Tests
     /// Envio) as its user starts it, with its own config pointing at the SRI and SMTP stand-ins this
     /// fixture starts on free ports. Before it, a company of the fixture's own (establishment 001, a
     /// product, a .p12 made with openssl) issues three invoices: one to a buyer with accented names, one
-    /// plain, and one whose access key has a wrong check digit.
+    /// plain, and one whose access key has a wrong check digit. The program's own connections get a pool
+    /// of three, as many as signing holds at once, so one left open shows in this short batch.
     /// </summary>
     public sealed class SriEntorno : IDisposable
     {
@@ -63,7 +64,7 @@ namespace CALLEMEX.Tests
             Directory.CreateDirectory(programa);
             File.Copy(Path.Combine(bin, "CALLEMEX.FESyncDLL.exe"), Path.Combine(programa, "CALLEMEX.FESyncDLL.exe"));
             File.WriteAllText(Path.Combine(programa, "CALLEMEX.FESyncDLL.exe.config"), File.ReadAllText(Path.Combine(bin, "CALLEMEX.FESyncDLL.exe.config"))
-                .Replace("127.0.0.1:8090", "127.0.0.1:" + puertoSri).Replace("\"SmtpPuerto\" value=\"2525\"", "\"SmtpPuerto\" value=\"" + puertoSmtp + "\""));
+                .Replace("127.0.0.1:8090", "127.0.0.1:" + puertoSri).Replace("\"CadenaConexion\" value=\"", "\"CadenaConexion\" value=\"Maximum Pool Size=3;").Replace("\"SmtpPuerto\" value=\"2525\"", "\"SmtpPuerto\" value=\"" + puertoSmtp + "\""));
             Esperar(puertoSri);
             Esperar(puertoSmtp);
             Salida = Ejecutar("mono", "\"" + Path.Combine(programa, "CALLEMEX.FESyncDLL.exe") + "\"", Path.Combine(raiz, "006_CALLEMEXWeb/src/RDLC"), bin);
