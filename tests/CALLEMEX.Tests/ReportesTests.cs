@@ -98,6 +98,9 @@ namespace CALLEMEX.Tests
             string texto = string.Join("\n", Regex.Matches(pdf, @"T\* \((.*)\) Tj").Cast<Match>().Select(m => Regex.Replace(m.Groups[1].Value, @"\\([()\\])", "$1")));
             Assert.Contains("Data source: DsNotaCreditoDetalle (2 rows)", texto);
             Assert.Contains("Data source: DsNotaCreditoImpuesto (1 row)\n  IdNotaCreditoImpuesto=", texto);
+            // Another request reading the same template meanwhile doesn't stop this one.
+            using (new FileStream(new CALLEMEX.DLL.Configuracion().CompaniaTipoComprobante_Consultar(2, emitido.IdCompania).Single().RideDefault, FileMode.Open, FileAccess.Read))
+                Assert.StartsWith("%PDF", Encoding.ASCII.GetString(new GenerarArchivo().GenerarPdfBytes(token)));
 
             var recepcion = new Recepcion();
             var recibido = recepcion.RecepcionComprobantes_TokenConsultar(Recibir("0990000001001", "Proveedor RIDE")).Single();

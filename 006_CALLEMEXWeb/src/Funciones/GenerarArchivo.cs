@@ -216,7 +216,7 @@ namespace CALLEMEX.Web.Funciones
                             // The definition is read from a stream opened on the same path, so the
                             // file is opened here with FileMode.Open and must already exist. The
                             // using block closes the file handle even if loading fails.
-                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer1.LocalReport.LoadReportDefinition(fs);
                             }
@@ -283,7 +283,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer1.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer1.LocalReport.LoadReportDefinition(fs);
                             }
@@ -343,7 +343,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer1.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer1.LocalReport.LoadReportDefinition(fs);
                             }
@@ -403,7 +403,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer1.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer1.LocalReport.LoadReportDefinition(fs);
                             }
@@ -455,7 +455,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer1.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer1.LocalReport.LoadReportDefinition(fs);
                             }
@@ -517,7 +517,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer1.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer1.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer1.LocalReport.LoadReportDefinition(fs);
                             }
@@ -622,7 +622,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer2.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer2.LocalReport.LoadReportDefinition(fs);
                             }
@@ -668,7 +668,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer2.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer2.LocalReport.LoadReportDefinition(fs);
                             }
@@ -713,7 +713,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer2.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer2.LocalReport.LoadReportDefinition(fs);
                             }
@@ -756,7 +756,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer2.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer2.LocalReport.LoadReportDefinition(fs);
                             }
@@ -792,7 +792,7 @@ namespace CALLEMEX.Web.Funciones
                             reportParameters.Add(new ReportParameter("UrlImageBarcode", barcodeLocation, true));
                             ReportViewer2.LocalReport.SetParameters(reportParameters);
 
-                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open))
+                            using (FileStream fs = new FileStream(ReportViewer2.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                             {
                                 ReportViewer2.LocalReport.LoadReportDefinition(fs);
                             }

@@ -126,7 +126,7 @@ namespace CALLEMEX.Web.Reportes
                                 // ReportPath must be assigned first.
                                 rpt.LocalReport.SetParameters(reportParameters);
                                 //Lee el formato del reporte
-                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                 {
                                     // The definition is also loaded from the same file as a
                                     // stream. The using block closes the file before rendering, so
@@ -192,7 +192,7 @@ namespace CALLEMEX.Web.Reportes
                                 reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                 rpt.LocalReport.SetParameters(reportParameters);
                                 //Lee el formato del reporte
-                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                 {
                                     rpt.LocalReport.LoadReportDefinition(fs);
                                 }
@@ -246,7 +246,7 @@ namespace CALLEMEX.Web.Reportes
                                 reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                 rpt.LocalReport.SetParameters(reportParameters);
                                 //Lee el formato del reporte
-                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                 {
                                     rpt.LocalReport.LoadReportDefinition(fs);
                                 }
@@ -326,7 +326,7 @@ namespace CALLEMEX.Web.Reportes
                                 reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                 rpt.LocalReport.SetParameters(reportParameters);
                                 //Lee el formato del reporte
-                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                 {
                                     rpt.LocalReport.LoadReportDefinition(fs);
                                 }
@@ -381,7 +381,7 @@ namespace CALLEMEX.Web.Reportes
                                 reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                 rpt.LocalReport.SetParameters(reportParameters);
                                 //Lee el formato del reporte
-                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                 {
                                     rpt.LocalReport.LoadReportDefinition(fs);
                                 }
@@ -435,7 +435,7 @@ namespace CALLEMEX.Web.Reportes
                                 reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                 rpt.LocalReport.SetParameters(reportParameters);
                                 //Lee el formato del reporte
-                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                 {
                                     rpt.LocalReport.LoadReportDefinition(fs);
                                 }
@@ -599,7 +599,7 @@ namespace CALLEMEX.Web.Reportes
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                     rpt.LocalReport.SetParameters(reportParameters);
                                     //Lee el formato del reporte
-                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                     {
                                         // As above, ReportPath is set before SetParameters and the
                                         // definition is then loaded from that same file.
@@ -644,7 +644,7 @@ namespace CALLEMEX.Web.Reportes
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                     rpt.LocalReport.SetParameters(reportParameters);
                                     //Lee el formato del reporte
-                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                     {
                                         rpt.LocalReport.LoadReportDefinition(fs);
                                     }
@@ -685,7 +685,7 @@ namespace CALLEMEX.Web.Reportes
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                     rpt.LocalReport.SetParameters(reportParameters);
                                     //Lee el formato del reporte
-                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                     {
                                         rpt.LocalReport.LoadReportDefinition(fs);
                                     }
@@ -726,7 +726,7 @@ namespace CALLEMEX.Web.Reportes
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                     rpt.LocalReport.SetParameters(reportParameters);
                                     //Lee el formato del reporte
-                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                     {
                                         rpt.LocalReport.LoadReportDefinition(fs);
                                     }
@@ -760,7 +760,7 @@ namespace CALLEMEX.Web.Reportes
                                     reportParameters.Add(new ReportParameter("UrlImageBarcode", url, true));
                                     rpt.LocalReport.SetParameters(reportParameters);
                                     //Lee el formato del reporte
-                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open))
+                                    using (FileStream fs = new FileStream(rpt.LocalReport.ReportPath, FileMode.Open, FileAccess.Read))
                                     {
                                         rpt.LocalReport.LoadReportDefinition(fs);
                                     }
