@@ -86,6 +86,7 @@ INSERT IGNORE INTO tblRol (Identificador, Nombre) VALUES
   ('ESTB_MODI', 'Modificar Establecimientos'),
   ('FRMP_BLOQ', 'Activar/Inactivar Formas de pago'),
   ('FRMP_CONS', 'Consultar Formas de pago'),
+  ('FRMP_CREA', 'Crear Formas de pago'),
   ('FRMP_MODI', 'Modificar Formas de pago'),
   ('IMP_BLOQ', 'Activar/Inactivar Impuestos'),
   ('IMP_CONS', 'Consultar Impuestos'),

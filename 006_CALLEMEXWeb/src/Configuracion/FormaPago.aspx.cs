@@ -27,7 +27,7 @@ namespace CALLEMEX.Web.Configuracion
                 CargaGridFormaPago(0);
                 
                 //manejo de roles de modificar y bloquear
-                lkNuevo.Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("PROD_CREA");
+                lkNuevo.Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("FRMP_CREA");
                 gvFormaPago.Columns[2].Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("FRMP_MODI");
                 gvFormaPago.Columns[3].Visible = CALLEMEX.Web.Funciones.Funciones.ExisteRol("FRMP_BLOQ");
             }

@@ -22,7 +22,7 @@ namespace CALLEMEX.Web.Configuracion
             else
             {
                 // Either the create or the modify role is enough to open the page; both share it.
-                if (!CALLEMEX.Web.Funciones.Funciones.ExisteRol("PTEM_CREA") && !CALLEMEX.Web.Funciones.Funciones.ExisteRol("PTEM_MODI"))
+                if (!CALLEMEX.Web.Funciones.Funciones.ExisteRol("FRMP_CREA") && !CALLEMEX.Web.Funciones.Funciones.ExisteRol("FRMP_MODI"))
                 {
                     Response.Redirect("../ErrorPermisos.aspx");
                 }
