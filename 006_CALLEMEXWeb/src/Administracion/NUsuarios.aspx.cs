@@ -71,6 +71,7 @@ namespace CALLEMEX.Web.Administracion
                         txtCelular.Text = obEnt.Celular;
                         txtUser.Text = obEnt.Usuario;
                         cboPerfil.SelectedValue = obEnt.IdPerfil.ToString();
+                        ViewState["NPerfil_id"] = obEnt.IdPerfil;
                         cboCompania.SelectedValue = obEnt.IdCompania.ToString();
                     }
                 }
