@@ -91,7 +91,8 @@ namespace CALLEMEX.Tests
 
             var emitido = new Comprobantes().Comprobantes_TokenConsultar(token).Single();
             Assert.Equal(0, emitido.Codigo);
-            Assert.EndsWith("RptNotaCreditoSRI.rdlc", new CALLEMEX.DLL.Configuracion().CompaniaTipoComprobante_Consultar(2, emitido.IdCompania).Single().RideDefault);
+            string ride = new CALLEMEX.DLL.Configuracion().CompaniaTipoComprobante_Consultar(2, emitido.IdCompania).Single().RideDefault;
+            Assert.EndsWith("RptNotaCreditoSRI.rdlc", ride);
             string pdf = Encoding.ASCII.GetString(new GenerarArchivo().GenerarPdfBytes(token));
             Assert.StartsWith("%PDF", pdf);
             // The text lines of the stand-in's PDF: the data sources, each followed by its rows.
@@ -99,7 +100,7 @@ namespace CALLEMEX.Tests
             Assert.Contains("Data source: DsNotaCreditoDetalle (2 rows)", texto);
             Assert.Contains("Data source: DsNotaCreditoImpuesto (1 row)\n  IdNotaCreditoImpuesto=", texto);
             // Another request reading the same template meanwhile doesn't stop this one.
-            using (new FileStream(new CALLEMEX.DLL.Configuracion().CompaniaTipoComprobante_Consultar(2, emitido.IdCompania).Single().RideDefault, FileMode.Open, FileAccess.Read))
+            using (new FileStream(ride, FileMode.Open, FileAccess.Read))
                 Assert.StartsWith("%PDF", Encoding.ASCII.GetString(new GenerarArchivo().GenerarPdfBytes(token)));
 
             var recepcion = new Recepcion();
